@@ -1,0 +1,9 @@
+namespace com.bribevex.Context.Game
+{
+    /// <summary>
+    /// Service implementation bound to IGSService in GameContext.
+    /// </summary>
+    public class GSService : IGSService
+    {
+    }
+}
