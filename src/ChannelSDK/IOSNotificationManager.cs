@@ -43,16 +43,37 @@ namespace com.bribevex.ChannelSDK
             NotificationMessage(IOSNotice5, System.DateTime.Now.AddDays(6), false, 5);
         }
 
+        /// <summary>
+        /// Fires at the hour today, or tomorrow when that hour has passed.
+        /// </summary>
         public static void NotificationMessage(string message, int hour, bool isRepeatDay)
         {
+            System.DateTime newDate = System.DateTime.Today.AddHours(hour);
+            if (newDate <= System.DateTime.Now)
+            {
+                newDate = newDate.AddDays(1);
+            }
+            NotificationMessage(message, newDate, isRepeatDay, 1);
         }
 
         public static void NotificationMessage(string message, System.DateTime newDate, bool isRepeatDay, int showcount)
         {
+            UnityEngine.iOS.LocalNotification notification = new UnityEngine.iOS.LocalNotification();
+            notification.fireDate = newDate;
+            notification.alertBody = message;
+            notification.applicationIconBadgeNumber = showcount;
+            notification.hasAction = true;
+            if (isRepeatDay)
+            {
+                notification.repeatInterval = UnityEngine.iOS.CalendarUnit.Day;
+            }
+            UnityEngine.iOS.NotificationServices.ScheduleLocalNotification(notification);
         }
 
         private static void CleanNotification()
         {
+            UnityEngine.iOS.NotificationServices.CancelAllLocalNotifications();
+            UnityEngine.iOS.NotificationServices.ClearLocalNotifications();
         }
     }
 }

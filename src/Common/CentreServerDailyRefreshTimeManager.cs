@@ -36,14 +36,15 @@ namespace com.bribevex.Common
 		/// <summary>
 		/// lastRefreshTimeFunc holds a time value, not a function. int.MaxValue means none was
 		/// given, and the current server time is used instead, so the first refresh comes at the
-		/// next occurrence of timeString.
+		/// next occurrence of timeString. Returns the observer's key for GetNextRefreshTime and
+		/// GetNextRefreshIntervalTime.
 		/// </summary>
-		public void AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+		public string AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
 		{
 			if (IFix.WrappersManagerImpl.IsPatched(2157))
 			{
 				IFix.WrappersManagerImpl.GetPatch(2157).__Gen_Wrap_178(this, timeString, refreshAction, lastRefreshTimeFunc); 
-				return;
+				return null;
 			}
 			// A new id is made on every call, so each registration adds its own entry and the else
 			// branch is not normally reached.
@@ -52,7 +53,7 @@ namespace com.bribevex.Common
 			if (int.MaxValue == ManagerMediator.CentreServerSystemTimeManager.ServerTime)
             {
 				LogManager.LogError("服务器时间未初始化，说明还未登陆，那你不能在这个时刻注册，改到OnHumanLogin去注册");
-				return;
+				return null;
             }
 			// 如果是非服务器时间，检测是否为指定时间
 			long useTime = (int.MaxValue != lastRefreshTimeFunc) ? lastRefreshTimeFunc : ManagerMediator.CentreServerSystemTimeManager.ServerTime;
@@ -87,6 +88,7 @@ namespace com.bribevex.Common
 				_observers[guid].TimeSpans = new WeekTimeSpanOfDayArray(timeSpans);
 				_observers[guid].ActionPairs.Add(observeData);
 			}
+			return guid;
 		}
 	
 		public void AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
@@ -162,9 +164,8 @@ namespace com.bribevex.Common
 		}
 
 		/// <summary>
-		/// When a reset is pending, the reset time is scaled by 0.001, from ms to s. The float
-		/// multiply loses precision on large timestamps. Otherwise it returns the time left until
-		/// the first configured time.
+		/// When a reset is pending, the reset time is divided by 1000, from ms to s. Otherwise it
+		/// returns the time left until the first configured time.
 		/// </summary>
 		public long GetNextRefreshIntervalTime(string observerName)
 		{
@@ -183,7 +184,7 @@ namespace com.bribevex.Common
 					{
 						if (resetTime > pair.LastRefreshTime && resetTime < ManagerMediator.CentreServerSystemTimeManager.ServerTime)
 						{
-							return (long)(resetTime * 0.001f);
+							return resetTime / 1000;
 						}
 					}
 				}

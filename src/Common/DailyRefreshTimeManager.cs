@@ -35,21 +35,21 @@ namespace com.bribevex.Common
 		}
 		/// <summary>
 		/// An int.MaxValue last-refresh time means "use now", so nothing fires until the next
-		/// occurrence of timeString.
+		/// occurrence of timeString. Returns the observer's key for GetNextRefreshIntervalTime.
 		/// </summary>
-		public void AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+		public string AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
 		{
 			if (IFix.WrappersManagerImpl.IsPatched(1230))
 			{
 				IFix.WrappersManagerImpl.GetPatch(1230).__Gen_Wrap_178(this, timeString, refreshAction, lastRefreshTimeFunc); 
-				return;
+				return null;
 			}
 			string guid = ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer).ToString();
 			// 服务器时间读过配置，并且是可以读取到时间的情况
 			if (int.MaxValue == ManagerMediator.SystemTimeManager.ServerTime)
             {
 				LogManager.LogError("服务器时间未初始化，说明还未登陆，那你不能在这个时刻注册，改到OnHumanLogin去注册");
-				return;
+				return null;
             }
 			// 如果是非服务器时间，检测是否为指定时间
 			long useTime = (int.MaxValue != lastRefreshTimeFunc) ? lastRefreshTimeFunc : ManagerMediator.SystemTimeManager.ServerTime;
@@ -84,6 +84,7 @@ namespace com.bribevex.Common
 				_observers[guid].TimeSpans = new WeekTimeSpanOfDayArray(timeSpans);
 				_observers[guid].ActionPairs.Add(observeData);
 			}
+			return guid;
 		}
 	
 		public void AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
@@ -131,8 +132,8 @@ namespace com.bribevex.Common
 		}
 
         /// <summary>
-        /// Returns seconds, from resetTime * 0.001, when a reset has passed but not been handled
-        /// yet. Otherwise it returns the time until the first configured time. Unknown names give
+        /// Returns seconds, from resetTime / 1000, when a reset has passed but not been handled
+        /// yet. Otherwise it returns the time until the first configured time. Unknown keys give
         /// int.MaxValue.
         /// </summary>
         public long GetNextRefreshIntervalTime(string observerName)
@@ -152,7 +153,7 @@ namespace com.bribevex.Common
 					{
 						if (resetTime > pair.LastRefreshTime && resetTime < ManagerMediator.SystemTimeManager.ServerTime)
 						{
-							return (long)(resetTime * 0.001f);
+							return resetTime / 1000;
 						}
 					}
 				}

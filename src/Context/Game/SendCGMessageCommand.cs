@@ -4,7 +4,7 @@ namespace com.bribevex.Context.Game
 {
 
     /// <summary>
-    /// Carries one outgoing message plus options; Execute does nothing with the parameter.
+    /// Carries one outgoing message plus options; Execute hands them to the game-server service.
     /// </summary>
     public class SendCGMessageCommand : GameBaseCommand
     {
@@ -30,6 +30,7 @@ namespace com.bribevex.Context.Game
 
         public override void Execute()
         {
+            Service.SendMessage(Param);
         }
     }
 }

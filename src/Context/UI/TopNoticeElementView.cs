@@ -26,7 +26,8 @@ namespace com.bribevex.Context.UI
         
         public void InitUiInfo(string conent)
         {
-            
+            txt_content.text = conent;
+            gameObject.SetActiveSilent(true);
         }
     }
 }

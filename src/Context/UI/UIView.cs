@@ -715,6 +715,21 @@ namespace com.bribevex.Context.UI
 			}
 
 			/// <summary>
+			/// The first parameter of type T, else null.
+			/// </summary>
+			public T GetParam<T>() where T : class
+			{
+				foreach (var param in _params)
+				{
+					if (param is T)
+					{
+						return (T) param;
+					}
+				}
+				return null;
+			}
+
+			/// <summary>
 			/// Negative indices are ignored. An index past the end grows the list to index + 1.
 			/// </summary>
 			public void SetParam<T>(int index, T value)

@@ -1,0 +1,32 @@
+using System.Collections;
+using UnityEngine;
+
+namespace com.bribevex.Context
+{
+    /// <summary>
+    /// Records which root started the app and runs coroutines on a host that survives scene loads.
+    /// </summary>
+    public static class ContextEntranceUtils
+    {
+        private class CoroutineHost : MonoBehaviour
+        {
+        }
+
+        private static CoroutineHost s_Host;
+
+        public static Entrance Entrance { get; set; }
+
+        public static MonoBehaviour EntranceRoot { get; set; }
+
+        public static Coroutine StaticStartCoroutine(IEnumerator routine)
+        {
+            if (s_Host == null)
+            {
+                GameObject go = new GameObject("ContextEntranceCoroutineHost");
+                Object.DontDestroyOnLoad(go);
+                s_Host = go.AddComponent<CoroutineHost>();
+            }
+            return s_Host.StartCoroutine(routine);
+        }
+    }
+}

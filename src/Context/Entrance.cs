@@ -1,0 +1,11 @@
+namespace com.bribevex.Context
+{
+    /// <summary>
+    /// Which root started the app.
+    /// </summary>
+    public enum Entrance
+    {
+        None,
+        Game,
+    }
+}

@@ -1,0 +1,30 @@
+using com.bribevex.Common;
+
+namespace com.bribevex.Context.UI
+{
+    /// <summary>
+    /// Prompts the experience gained; nothing is shown for none.
+    /// </summary>
+    public class AddExpPromptCommand : UIBaseCommand
+    {
+        private const int PromptLanguageId = 10002;
+
+        public class CommandParam
+        {
+            public long AddExp;
+        }
+
+        [Inject]
+        public CommandParam Param { get; set; }
+
+        public override void Execute()
+        {
+            if (null == Param || Param.AddExp <= 0)
+            {
+                return;
+            }
+            SignalManager.ShowPromptSignal.Dispatch(
+                string.Format(LanguageManager.ToContent(PromptLanguageId), Param.AddExp));
+        }
+    }
+}

@@ -1,0 +1,4 @@
+// The BagUI screens are not part of this source; MessageBoxUIMediator.cs imports the namespace.
+namespace com.bribevex.Context.UI.BagUI
+{
+}

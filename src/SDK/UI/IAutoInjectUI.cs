@@ -1,0 +1,9 @@
+namespace com.bribevex.SDK.UI
+{
+    /// <summary>
+    /// A component whose [AutoUIInject] fields AutoUIInjectFactory binds.
+    /// </summary>
+    public interface IAutoInjectUI
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using com.bribevex.Common;
+using UnityEngine;
+
+namespace com.bribevex.SDK.UI
+{
+    /// <summary>
+    /// Draws an effect above the UI canvas it sits in: the effect gets its own canvas on the same
+    /// sorting layer, OrderOffset orders higher.
+    /// </summary>
+    public class SetOrderInLayerComponent : MonoBehaviour
+    {
+        public int OrderOffset = 1;
+
+        public void AutoSet()
+        {
+            Canvas parentCanvas = null;
+            for (var parent = transform.parent; null != parent && null == parentCanvas; parent = parent.parent)
+            {
+                parentCanvas = parent.GetComponent<Canvas>();
+            }
+            if (null == parentCanvas)
+            {
+                return;
+            }
+
+            var canvas = gameObject.TouchComponent<Canvas>();
+            canvas.overrideSorting = true;
+            canvas.sortingLayerName = parentCanvas.sortingLayerName;
+            canvas.sortingOrder = parentCanvas.sortingOrder + OrderOffset;
+        }
+    }
+}

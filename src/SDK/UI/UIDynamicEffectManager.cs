@@ -1,0 +1,32 @@
+using com.bribevex.Common;
+using UnityEngine;
+
+namespace com.bribevex.SDK.UI
+{
+    /// <summary>
+    /// Opens and destroys transient UI effects such as bubbles.
+    /// </summary>
+    public class UIDynamicEffectManager
+    {
+        private const string EffectResourcePath = "UI/DynamicEffect";
+
+        /// <summary>
+        /// Loads the effect's prefab under parent.
+        /// </summary>
+        public UIDynamicEffectData Open(UIDynamicEffectName name, Transform parent)
+        {
+            return new UIDynamicEffectData(PathUtils.CombinePath(EffectResourcePath, name.ToString()), parent);
+        }
+
+        public void Destroy(IUIDynamicEffectController controller)
+        {
+            var data = controller as UIDynamicEffectData;
+            if (null == data)
+            {
+                LogManager.LogError("Can not destroy dynamic effect ", controller);
+                return;
+            }
+            data.Destroy();
+        }
+    }
+}

@@ -1,0 +1,4 @@
+// Scene code is not part of this source; RoleSetting.cs imports the namespace.
+namespace com.bribevex.Scenes
+{
+}
