@@ -33,21 +33,14 @@ namespace DG.Tweening
         internal Action begin;
         internal Action<float> apply;
 
+        /// <summary>Power curves by name: Quad 2, Cubic 3 (Sine taken as Quad); Unset is DOTween's default OutQuad.</summary>
         internal static float Evaluate(Ease ease, float t)
         {
-            switch (ease)
-            {
-                case Ease.Linear: return t;
-                case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1) / 2;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-                case Ease.InOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
-                default: return 1 - (1 - t) * (1 - t);
-            }
+            var n = ease.ToString();
+            double p = n.EndsWith("Cubic") ? 3 : 2;
+            if (ease == Ease.Linear) return t;
+            if (n.StartsWith("InOut")) return t < 0.5f ? (float)Math.Pow(2 * t, p) / 2 : 1 - (float)Math.Pow(2 - 2 * t, p) / 2;
+            return n.StartsWith("In") ? (float)Math.Pow(t, p) : 1 - (float)Math.Pow(1 - t, p);
         }
 
         /// <summary>Advances the tween; returns false once it has finished or lost its target.</summary>

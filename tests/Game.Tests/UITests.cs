@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using com.bribevex;
+using com.bribevex.Common;
+using com.bribevex.Context.Game;
+using com.bribevex.Context.UI;
+using com.bribevex.SDK;
+using com.bribevex.SDK.UI;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Issue 3: the UI signals that open, close, go back, hide/show, close all and return to main,
+    /// through the running game (UI root prefab + GameRoot), with the message boxes as screens.
+    /// </summary>
+    public class UITests
+    {
+        private static Application.LogCallback s_logHandler;
+        private readonly List<string> _log = new List<string>();
+
+        private static UIModel Model => Singleton<UIModel>.Instance;
+
+        private static UISignalManager Signals => Singleton<UISignalManager>.Instance;
+
+        /// <summary>
+        /// The example's scene on a fresh engine and fresh game singletons, run until Login is open.
+        /// </summary>
+        private void StartGame()
+        {
+            EngineHost.Reset();
+            EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
+            foreach (var type in typeof(UIModel).Assembly.GetTypes())
+            {
+                var baseType = type.BaseType;
+                if (null != baseType && baseType.IsGenericType && typeof(Singleton<>) == baseType.GetGenericTypeDefinition())
+                {
+                    foreach (var field in baseType.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+                    {
+                        field.SetValue(null, null);
+                    }
+                }
+            }
+            Application.logMessageReceived -= s_logHandler;
+            s_logHandler = (condition, stack, type) => _log.Add(condition);
+            Application.logMessageReceived += s_logHandler;
+            Object.Instantiate(Resources.Load<GameObject>("UI/UIRoot")).name = "UIRoot";
+            new GameObject("GameRoot").AddComponent<GameRoot>();
+            for (var i = 0; i < 300 && !Model.IsUIActive(UIDefine.Name.Login); i++)
+            {
+                EngineHost.RunFrame();
+            }
+            Assert.True(Model.IsUIActive(UIDefine.Name.Login));
+        }
+
+        private static T Open<T>(UIDefine.Name name, params object[] showParams) where T : UIView
+        {
+            Signals.OpenUISignal.Dispatch(new OpenUICommand.CommandParam(name, showParams));
+            EngineHost.RunFrames(2);
+            return Model.GetActiveUI(name) as T;
+        }
+
+        private static UIConfig.UIData Row(UIDefine.Name name) => ManagerMediator.ConfigManager.UIConfig.Find(name);
+
+        [Fact]
+        public void Start_RegistersCanvasesCamerasAndFixedElements()
+        {
+            StartGame();
+            foreach (var layer in new[] { "Scene", "Normal", "Overlay_Normal", "Overlay_1", "Overlay_2", "Overlay_3" })
+            {
+                Assert.Equal(layer, Model.GetCanvas((SortingLayerType)Enum.Parse(typeof(SortingLayerType), layer)).sortingLayerName);
+            }
+            Assert.NotNull(Model.UI2DCamera);
+            Assert.NotNull(Model.UI3DCamera);
+            Assert.Equal("UIPrefabRoot", Model.UIPrefabRoot.name);
+            Assert.NotNull(Model.TopNotice.txt_content);
+            Assert.NotNull(Model.SceneBackgroundElementView.BackgroundRight);
+            Assert.Equal("GuangBoColumn", Model.GuangBoColumn.name);
+            var login = Model.GetActiveUI(UIDefine.Name.Login);
+            Assert.Same(Model.UIPrefabRoot, login.Canvas.transform.parent);
+            Assert.Equal("Normal", login.Canvas.sortingLayerName);
+        }
+
+        [Fact]
+        public void OpenUI_BindsFieldsAndShowsParams_ClickClosesIntoCache_ReopenReusesView()
+        {
+            StartGame();
+            var right = 0;
+            var box = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, (Action)(() => right++), "Title", "Tip");
+            Assert.True(box.gameObject.activeInHierarchy);
+            Assert.Equal("Title", box.Title.text);
+            Assert.Equal("Tip", box.TipText.text);
+            Assert.Equal("RightButton", box.RightButton.name);
+            Assert.Same(box.RightButton.transform, box.RightBtnName.transform.parent);
+
+            EngineHost.Click(box.RightButton.gameObject);
+            Assert.Equal(1, right);
+            Assert.False(Model.IsUIActive(UIDefine.Name.MessageBoxUI));
+            Assert.Same(box.UILoadState, Model.CachedUIViewDict[UIDefine.Name.MessageBoxUI].UILoadState);
+            EngineHost.RunFrame();
+            Assert.False(box.Canvas.gameObject.activeSelf);
+
+            var again = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "Again");
+            Assert.Same(box, again);
+            Assert.Equal("Again", again.Title.text);
+            Assert.False(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBoxUI));
+        }
+
+        [Fact]
+        public void OpenUI_ActiveUIIsShownAgainWithNewParams()
+        {
+            StartGame();
+            var box = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "One");
+            var again = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "Two");
+            Assert.Same(box, again);
+            Assert.Equal("Two", box.Title.text);
+            Assert.Single(Model.ActiveUIViews, state => state.UIName == UIDefine.Name.MessageBoxUI);
+        }
+
+        [Fact]
+        public void OpenUI_ArrayFormBindsOneChildPerIndex()
+        {
+            StartGame();
+            var box = Open<MessageTextBoxUIView>(UIDefine.Name.MessageTextBoxUI);
+            Assert.Equal(new[] { "WarningTipText0", "WarningTipText1", "WarningTipText2" },
+                Array.ConvertAll(box.WarningTipTexts, text => text.name));
+        }
+
+        [Fact]
+        public void AutoUIInject_MissingChildIsLoggedAndLeftNull()
+        {
+            StartGame();
+            var go = new GameObject("Element");
+            new GameObject("Count").transform.SetParent(go.transform);
+            var element = (TestElement)go.TouchAutoInjectUI(typeof(TestElement));
+            Assert.Null(element.Box);
+            Assert.Equal("Count", element.Count.name);
+            Assert.Contains(_log, line => line.Contains("Box") && line.Contains("TestElement"));
+        }
+
+        private class TestElement : AutoInjectUI
+        {
+            [AutoUIInject] public Transform Count;
+            [AutoUIInject("Panel/Box")] public GameObject Box;
+        }
+
+        [Fact]
+        public void OpenUI_UnknownNameLogsAndOpensNothing()
+        {
+            StartGame();
+            var count = Model.ActiveUIViews.Count;
+            Open<UIView>(UIDefine.Name.CreateHuman);
+            Assert.Contains(_log, line => line.Contains("没有配置") && line.Contains("CreateHuman"));
+            Assert.Equal(count, Model.ActiveUIViews.Count);
+            Assert.False(Model.IsUIActive(UIDefine.Name.CreateHuman));
+        }
+
+        [Fact]
+        public void OpenUI_PopUpOverPopUpLandsOneLayerHigher()
+        {
+            StartGame();
+            var first = Open<UIView>(UIDefine.Name.MessageBoxUI);
+            var second = Open<UIView>(UIDefine.Name.MessageBox3UI);
+            Assert.Equal("Overlay_Normal", first.Canvas.sortingLayerName);
+            Assert.Equal("Overlay_1", second.Canvas.sortingLayerName);
+            Assert.Same(second.Canvas.transform, second.transform.parent);
+            Assert.NotNull(second.GetComponent<AutoSetSortingLayerComponent>());
+        }
+
+        [Fact]
+        public void CloseUI_ClosesActiveOnly_CacheExpiresAndDisposes()
+        {
+            StartGame();
+            var box = Open<UIView>(UIDefine.Name.MessageBox3UI);
+            Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox1UI);
+            Assert.True(Model.IsUIActive(UIDefine.Name.MessageBox3UI));
+
+            Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox3UI);
+            Assert.False(Model.IsUIActive(UIDefine.Name.MessageBox3UI));
+            // 60 s cache type + 30 s for the one open; the cache is checked every 10 s.
+            var cached = Model.CachedUIViewDict[UIDefine.Name.MessageBox3UI];
+            Assert.Equal(ManagerMediator.SystemTimeManager.GetCurrentRunTimeBySeconds() + 90, cached.DestroyTimeInSeconds, 1);
+            EngineHost.RunFor(80, 0.5f);
+            Assert.True(null != box);
+            EngineHost.RunFor(25, 0.5f);
+            Assert.False(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBox3UI));
+            Assert.True(null == box);
+            Assert.Equal(0, Row(UIDefine.Name.MessageBox3UI).ExtraCacheTime);
+        }
+
+        [Fact]
+        public void AutoHideTime_ClosesByItself()
+        {
+            StartGame();
+            Row(UIDefine.Name.MessageBox2UI).AutoHideTime = 2;
+            Open<UIView>(UIDefine.Name.MessageBox2UI);
+            EngineHost.RunFor(1.5f);
+            Assert.True(Model.IsUIActive(UIDefine.Name.MessageBox2UI));
+            EngineHost.RunFor(1f);
+            Assert.False(Model.IsUIActive(UIDefine.Name.MessageBox2UI));
+        }
+
+        [Fact]
+        public void HideTween_PlaysBeforeTheCanvasGoesInactive()
+        {
+            StartGame();
+            var box = Open<UIView>(UIDefine.Name.MessageBox1UI);
+            var tween = box.gameObject.AddComponent<UIHideTween>();
+            tween.Duration = 1;
+            Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox1UI);
+            EngineHost.RunFor(0.5f);
+            Assert.True(box.Canvas.gameObject.activeSelf);
+            Assert.InRange(box.transform.localScale.x, 0.3f, 0.7f);
+            EngineHost.RunFor(0.6f);
+            Assert.False(box.Canvas.gameObject.activeSelf);
+            Assert.Equal(0, box.transform.localScale.x, 3);
+        }
+
+        [Fact]
+        public void ActorGroups_PlayTimeAndStopOnHide()
+        {
+            StartGame();
+            var box = Open<UIView>(UIDefine.Name.MessageBox1UI);
+            var child = new GameObject("Group");
+            child.transform.SetParent(box.transform);
+            var group = child.AddComponent<TweenGroup>();
+            var tween = child.AddComponent<TweenBase>();
+            tween.Delay = 0.5f;
+            tween.Duration = 1;
+            box.RefreshUIActorGroup();
+            Assert.Equal(1.5f, box.GetUIActorGroupTime());
+            box.PerformUIActorGroup();
+            Assert.True(tween.IsPlaying);
+            EngineHost.RunFor(1f);
+            Assert.InRange(child.transform.localScale.x, 0.4f, 0.6f);
+            Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox1UI);
+            Assert.False(tween.IsPlaying);
+        }
+
+        [Fact]
+        public void BackOpenFormerUIs_ReopensTheReplacedFullScreenUI()
+        {
+            StartGame();
+            Row(UIDefine.Name.MessageBox1UI).Type = UIDefine.OpenType.FullScreen;
+            Open<UIView>(UIDefine.Name.MessageBox1UI);
+            Assert.False(Model.IsUIActive(UIDefine.Name.Login));
+            Assert.Equal(new[] { UIDefine.Name.Login }, Model.FullScreenUINames);
+
+            Signals.BackOpenFormerUIsSignal.Dispatch(UIDefine.Name.MessageBox1UI);
+            EngineHost.RunFrames(2);
+            Assert.False(Model.IsUIActive(UIDefine.Name.MessageBox1UI));
+            Assert.True(Model.GetActiveUI(UIDefine.Name.Login).IsBackOpen);
+            Assert.Empty(Model.FullScreenUINames);
+
+            // A UI that CanBackOpenTo refuses is not reopened.
+            Open<UIView>(UIDefine.Name.MessageBox1UI);
+            Model.FullScreenUINames[0] = UIDefine.Name.MsgBoxGetAloneV2;
+            Signals.BackOpenFormerUIsSignal.Dispatch(UIDefine.Name.MessageBox1UI);
+            EngineHost.RunFrames(2);
+            Assert.Empty(Model.ActiveUIViews);
+        }
+
+        [Fact]
+        public void ShowHideAllUI_ChangesEveryActiveView()
+        {
+            StartGame();
+            Open<UIView>(UIDefine.Name.MessageBoxUI);
+            Signals.ShowHideAllUISignal.Dispatch(false);
+            Assert.Equal(2, Model.ActiveUIViews.Count);
+            foreach (var state in Model.ActiveUIViews)
+            {
+                Assert.Equal(0, state.UIView.GetComponent<CanvasGroup>().alpha);
+                Assert.False(state.UIView.IsBlocksRaycasts);
+            }
+            Signals.ShowHideAllUISignal.Dispatch(true);
+            Assert.All(Model.ActiveUIViews, state => Assert.Equal(1, state.UIView.GetComponent<CanvasGroup>().alpha));
+            Assert.All(Model.ActiveUIViews, state => Assert.True(state.UIView.IsBlocksRaycasts));
+        }
+
+        [Fact]
+        public void CloseAllUIBeforeChangeScene_EmptiesActiveAndFlaggedCache()
+        {
+            StartGame();
+            Row(UIDefine.Name.MessageBox2UI).IsRecyleImmediatelyOnChangeScene = false;
+            var kept = Open<UIView>(UIDefine.Name.MessageBox2UI);
+            Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox2UI);
+            var dropped = Open<UIView>(UIDefine.Name.MessageBoxUI);
+            Signals.CloseAllUIBeforeChangeSceneSignal.Dispatch();
+            EngineHost.RunFrame();
+            Assert.Empty(Model.ActiveUIViews);
+            Assert.Equal(new[] { UIDefine.Name.MessageBox2UI }, Model.CachedUIViewDict.Keys);
+            Assert.True(null == dropped);
+            Assert.True(null != kept);
+        }
+
+        [Fact]
+        public void ReturnToMainUI_ClosesEveryActiveUI()
+        {
+            StartGame();
+            Open<UIView>(UIDefine.Name.MessageBoxUI);
+            Open<UIView>(UIDefine.Name.MessageBox3UI);
+            Signals.ReturnToMainUISignal.Dispatch();
+            Assert.Empty(Model.ActiveUIViews);
+            Assert.True(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBoxUI));
+            Assert.True(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBox3UI));
+        }
+    }
+}
