@@ -28,7 +28,7 @@ namespace com.bribevex.Context
         protected void Awake()
         {
             s_Instance = (TRoot)this;
-            Context = (TContext)Activator.CreateInstance(typeof(TContext), this);
+            Context = (TContext)Activator.CreateInstance(typeof(TContext), new object[] { this });
         }
 
         protected virtual void OnDestroy()

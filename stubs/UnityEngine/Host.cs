@@ -137,9 +137,8 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) => s_keysPending.Add(key);
 
         /// <summary>
-        /// Delivers a pointer click as the EventSystem would: to the IPointerClickHandlers of the first object
-        /// from <paramref name="go"/> up its parents that has one. Inactive objects and a CanvasGroup that
-        /// blocks no raycasts get no click. Returns whether a handler ran.
+        /// A click as the EventSystem delivers it: to the IPointerClickHandlers of the first object from go up
+        /// that has any; none on an inactive object or under a CanvasGroup that blocks no raycasts. True if delivered.
         /// </summary>
         public static bool Click(GameObject go)
         {
@@ -186,7 +185,10 @@ namespace UnityEngine
             foreach (var b in Behaviours()) if (b.isActiveAndEnabled) Send(b, message, arg);
         }
 
-        /// <summary>Calls a message declared on the script's type or its bases (any access, with or without its parameter).</summary>
+        /// <summary>
+        /// Calls a message declared on the script's type or its bases (any access); a message that has an argument
+        /// may be declared with or without its parameter.
+        /// </summary>
         internal static void Send(MonoBehaviour b, string message, object arg = null)
         {
             var key = (b.GetType(), message);
@@ -194,7 +196,8 @@ namespace UnityEngine
             {
                 for (var t = key.Item1; m.method == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
                     m.method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(x => x.Name == message && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition)
+                        .Where(x => x.Name == message && !x.IsGenericMethodDefinition && x.GetParameters().Length <= (arg == null ? 0 : 1)
+                                    && x.GetParameters().All(p => p.ParameterType.IsInstanceOfType(arg)))
                         .OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
                 m.args = m.method?.GetParameters().Length ?? 0;
                 s_messages[key] = m;

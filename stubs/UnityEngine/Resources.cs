@@ -37,7 +37,7 @@ namespace UnityEngine
                 var key = file + "|" + type.Name;
                 if (s_cache.TryGetValue(key, out var cached) && cached) return cached;
                 var asset = Create(file, type);
-                asset.name = Path.GetFileName(path);
+                if (type != typeof(GameObject)) asset.name = Path.GetFileName(path);
                 return s_cache[key] = asset;
             }
             return null;
@@ -72,7 +72,8 @@ namespace UnityEngine
             if (type == typeof(TextAsset)) return new TextAsset(bytes);
             if (type == typeof(Material)) return new Material();
             if (type == typeof(RenderTexture)) return new RenderTexture(256, 256, 24);
-            if (type == typeof(AudioClip)) return new AudioClip();
+            // Sound is not decoded: every clip, placeholder or not, lasts 1 s.
+            if (type == typeof(AudioClip)) return new AudioClip { length = 1 };
             // PNG header: width and height are big-endian at bytes 16 and 20 (0 x 0 for an empty placeholder).
             int Be(int at) => bytes.Length >= at + 4 ? bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3] : 0;
             var tex = new Texture2D(Be(16), Be(20)) { name = Path.GetFileNameWithoutExtension(file) };

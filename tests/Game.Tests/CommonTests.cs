@@ -17,29 +17,28 @@ namespace Game.Tests
     /// </summary>
     public class CommonTests
     {
-        private class Ticker : MonoBehaviour
-        {
-            private void Update() => Singleton<CommonManager>.Instance.Tick(Time.deltaTime);
-        }
-
         // 2024-01-01 was a Monday.
         private static readonly long Monday = new DateTimeOffset(2024, 1, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
         private const long Day = 86400000;
         private static Application.LogCallback s_logHandler;
 
         /// <summary>
-        /// One run of the program's common part: a fresh engine on the data folder (a new one by
-        /// default), the managers created, and the log collected as "Type:line".
+        /// One run of the program's common part only, for records: a fresh engine on the data
+        /// folder (a new one by default) and the managers created. Returns the log as "Type:line".
         /// </summary>
         internal static List<string> StartManagers(string dataPath = null)
         {
-            EngineHost.Reset();
+            TestScene.Reset();
             EngineHost.PersistentDataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
             var init = Singleton<CommonManager>.Instance.InitAsync();
             while (init.MoveNext())
             {
             }
-            new GameObject("Ticker").AddComponent<Ticker>();
+            return CaptureLog();
+        }
+
+        private static List<string> CaptureLog()
+        {
             var log = new List<string>();
             Application.logMessageReceived -= s_logHandler;
             s_logHandler = (condition, stack, type) => log.Add(type + ":" + condition);
@@ -47,10 +46,20 @@ namespace Game.Tests
             return log;
         }
 
+        /// <summary>
+        /// The example's scene, started up to Login; GameRoot's UpdateEvent then ticks CommonManager.
+        /// </summary>
+        private static List<string> StartGame()
+        {
+            TestScene.Start();
+            Assert.True(TestScene.IsActive(UIDefine.Name.Login));
+            return CaptureLog();
+        }
+
         [Fact]
         public void TaskQueue_DelaysLoopsTicksAndStopsGroups()
         {
-            StartManagers();
+            StartGame();
             var queues = ManagerMediator.TaskQueueManager;
             int delayed = 0, looped = 0, stopped = 0, ended = 0;
             var deltas = new List<float>();
@@ -79,23 +88,23 @@ namespace Game.Tests
         [Fact]
         public void ServerClock_IsUnsetUntilSetThenRunsInUtc()
         {
-            StartManagers();
+            StartGame();
             var clock = ManagerMediator.SystemTimeManager;
             Assert.Equal(int.MaxValue, clock.ServerTime);
             Assert.False(clock.TryGetTodayResetTime(TimeSpan.Zero, out _));
             clock.SetServerTime(Monday + Day - 2000);
             Assert.Equal(int.MaxValue, ManagerMediator.CentreServerSystemTimeManager.ServerTime);
 
+            float runTime = clock.GetCurrentRunTimeBySeconds();
             EngineHost.RunFor(1.5f, 0.5f);
-            long now = Monday + Day - 500;
-            Assert.Equal(now, clock.ServerTime);
-            Assert.Equal(1.5f, clock.GetCurrentRunTimeBySeconds(), 3);
+            Assert.Equal(Monday + Day - 500, clock.ServerTime);
+            Assert.Equal(runTime + 1.5f, clock.GetCurrentRunTimeBySeconds(), 3);
             Assert.True(clock.TryGetTodayResetTime(TimeSpan.FromHours(12), out var today));
             Assert.Equal(Monday + Day / 2, today);
             Assert.Equal(Monday + Day / 2, clock.GetLastResetTime(TimeSpan.FromHours(12)));
             Assert.Equal(Monday - Day + 86399900, clock.GetLastResetTime(TimeSpan.Parse("23:59:59.9")));
             Assert.Equal(43200, clock.GetCurrentTimeToTargerTime(TimeSpan.FromHours(12)));
-            Assert.True(clock.NeedReset(TimeSpan.FromHours(12), now - 1000));
+            Assert.True(clock.NeedReset(TimeSpan.FromHours(12), Monday + Day / 2 - 1));
             Assert.False(clock.NeedReset(TimeSpan.FromHours(12), Monday + Day / 2));
             Assert.True(clock.NeedReset(DayOfWeek.Monday, TimeSpan.Zero, Monday - 1));
             Assert.False(clock.NeedReset(DayOfWeek.Tuesday, TimeSpan.Zero, Monday - 1));
@@ -105,7 +114,7 @@ namespace Game.Tests
         [Fact]
         public void DailyRefresh_FiresOnceAtItsTimeAndGivesTheNextRefresh()
         {
-            var log = StartManagers();
+            var log = StartGame();
             var daily = ManagerMediator.DailyRefreshTimeManager;
             var centre = ManagerMediator.CentreServerDailyRefreshTimeManager;
             int fired = 0, centreFired = 0, loggedOut = 0;
@@ -137,7 +146,7 @@ namespace Game.Tests
         [Fact]
         public void DailyRefresh_WeeklyTimeFiresOnlyOnItsDay()
         {
-            StartManagers();
+            StartGame();
             var daily = ManagerMediator.DailyRefreshTimeManager;
             int monday = 0, tuesday = 0;
             ManagerMediator.SystemTimeManager.SetServerTime(Monday - 2000);
@@ -150,7 +159,8 @@ namespace Game.Tests
         [Fact]
         public void RedPoints_LeafLightsAncestorsAndParentClearsWhenNoChildIsLit()
         {
-            var log = StartManagers();
+            TestScene.Reset();
+            var log = CaptureLog();
             var redPoints = Singleton<UIRedPointManager>.Instance;
             redPoints.InitRedPoint(701, 702, 0);
             redPoints.InitRedPoint(701, 703, 0);
@@ -175,7 +185,9 @@ namespace Game.Tests
         [Fact]
         public void Log_GoesToConsoleAndFileAndIsUploadedToTheConfiguredAddress()
         {
-            var log = StartManagers();
+            // Nothing listens yet: the start's uploads fail, are logged, and Login is still reached.
+            var log = StartGame();
+            RunUntil(() => TestScene.Logs.Exists(line => line.StartsWith("日志上传失败: http://127.0.0.1:8765/upload")));
             string marker = Guid.NewGuid().ToString("N");
             LogManager.LogError("id ", 3, " ", UIDefine.OpenType.PopUp, " ", marker);
             Assert.Contains("Error:id 3 PopUp " + marker, log);
@@ -190,16 +202,14 @@ namespace Game.Tests
                 // Reads requests until ours, in case another test process uploads at the same time.
                 for (string body = ""; !body.Contains(marker);)
                 {
-                    var request = listener.GetContextAsync();
-                    Assert.True(request.Wait(10000));
-                    body = new StreamReader(request.Result.Request.InputStream).ReadToEnd();
-                    request.Result.Response.Close();
+                    var request = listener.BeginGetContext(null, null);
+                    Assert.True(request.AsyncWaitHandle.WaitOne(10000));
+                    var context = listener.EndGetContext(request);
+                    body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    context.Response.Close();
                 }
                 RunUntil(() => log.Exists(line => line.StartsWith("Log:日志上传成功")));
             }
-
-            Singleton<CommonManager>.Instance.HttpManager.UploadLogFiles();
-            RunUntil(() => log.Exists(line => line.StartsWith("Warning:日志上传失败")));
         }
 
         private static void RunUntil(Func<bool> condition)

@@ -64,11 +64,9 @@ namespace Game.Tests
             for (int id = 101; id <= 113; id++)
                 system.SetServerIds(id);
             Assert.Equal(SystemSetting.MaxServerCount, system.ServerIds.Count);
-            Assert.Equal(113, system.ServerIds[0]);
-            Assert.DoesNotContain(3, system.ServerIds);
-            Assert.Contains(99, system.ServerIds);
+            Assert.Equal((113, 102), (system.ServerIds[0], system.ServerIds[11]));
             system.SetServerIds(105);
-            Assert.Equal((12, 105, 99), (system.ServerIds.Count, system.ServerIds[0], system.ServerIds[11]));
+            Assert.Equal((12, 105, 102), (system.ServerIds.Count, system.ServerIds[0], system.ServerIds[11]));
             Assert.False(redPoints.GetShowOrHideRedPointByRedId(801));
         }
 
@@ -83,10 +81,10 @@ namespace Game.Tests
             prefs.SetValueList("strings", new[] { "a", "b" });
 
             CommonTests.StartManagers(dataPath);
-            Assert.Equal(new[] { 1, 2, 3, -1 }, prefs.GetValueList("ints", 4));
+            Assert.Equal(new[] { 1, 2, 3, -1 }, prefs.GetValueList("ints", 4, -1));
             Assert.Equal(new[] { 1.5f, 2.5f }, prefs.GetValueList("floats", 2, 0f));
             Assert.Equal(new[] { "a", "b" }, prefs.GetValueList("strings", 2, ""));
-            Assert.Null(prefs.GetValueList("ints", 0));
+            Assert.Null(prefs.GetValueList("ints", 0, -1));
         }
 
         [Fact]

@@ -83,7 +83,7 @@ namespace Game.Tests
         private static T NewList<T>(out Transform content) where T : UIScrollContentBase
         {
             EngineHost.Reset();
-            GameObject list = Object.Instantiate(Resources.Load<GameObject>("Test/ScrollList"));
+            GameObject list = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Test/ScrollList"));
             list.AddComponent<T>().Spacing = 10;
             content = list.GetComponent<ScrollRect>().content;
             return list.GetComponent<T>();
@@ -195,7 +195,7 @@ namespace Game.Tests
         {
             ListView view = new ListView(NewList<UIToggleScrollViewContent>(out _).transform);
             Action<int> click = i => EngineHost.Click(view.GetByDataIndex(i).GameObject);
-            Func<int, bool> isOn = i => view.GetByDataIndex(i).GameObject.GetComponent<Toggle>().isOn;
+            Func<int, bool> isOn = i => view.GetByDataIndex(i).GameObject.transform.Find("Selected").gameObject.activeSelf;
 
             view.InitToggle(true, false, 0, null);
             Assert.Equal(-1, view.SingleSelectedIndex);

@@ -1,16 +1,11 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using com.bribevex;
 using com.bribevex.Common;
-using com.bribevex.Context.Game;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
@@ -20,48 +15,14 @@ namespace Game.Tests
     /// </summary>
     public class UITests
     {
-        private static Application.LogCallback s_logHandler;
-        private readonly List<string> _log = new List<string>();
+        private static UIModel Model => TestScene.UIModel;
 
-        private static UIModel Model => Singleton<UIModel>.Instance;
+        private static UISignalManager Signals => TestScene.Signals;
 
-        private static UISignalManager Signals => Singleton<UISignalManager>.Instance;
-
-        /// <summary>
-        /// The example's scene on a fresh engine and fresh game singletons, run until Login is open.
-        /// </summary>
-        private void StartGame()
+        private static void StartGame()
         {
-            EngineHost.Reset();
-            EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
-            foreach (var type in typeof(UIModel).Assembly.GetTypes())
-            {
-                var baseType = type.BaseType;
-                if (null != baseType && baseType.IsGenericType && typeof(Singleton<>) == baseType.GetGenericTypeDefinition())
-                {
-                    foreach (var field in baseType.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-                    {
-                        field.SetValue(null, null);
-                    }
-                }
-            }
-            Application.logMessageReceived -= s_logHandler;
-            s_logHandler = (condition, stack, type) => _log.Add(condition);
-            Application.logMessageReceived += s_logHandler;
-            Object.Instantiate(Resources.Load<GameObject>("UI/UIRoot")).name = "UIRoot";
-            new GameObject("GameRoot").AddComponent<GameRoot>();
-            for (var i = 0; i < 300 && !Model.IsUIActive(UIDefine.Name.Login); i++)
-            {
-                EngineHost.RunFrame();
-            }
-            Assert.True(Model.IsUIActive(UIDefine.Name.Login));
-        }
-
-        private static T Open<T>(UIDefine.Name name, params object[] showParams) where T : UIView
-        {
-            Signals.OpenUISignal.Dispatch(new OpenUICommand.CommandParam(name, showParams));
-            EngineHost.RunFrames(2);
-            return Model.GetActiveUI(name) as T;
+            TestScene.Start();
+            Assert.True(TestScene.IsActive(UIDefine.Name.Login));
         }
 
         private static UIConfig.UIData Row(UIDefine.Name name) => ManagerMediator.ConfigManager.UIConfig.Find(name);
@@ -90,7 +51,7 @@ namespace Game.Tests
         {
             StartGame();
             var right = 0;
-            var box = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, (Action)(() => right++), "Title", "Tip");
+            var box = TestScene.Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, (Action)(() => right++), "Title", "Tip");
             Assert.True(box.gameObject.activeInHierarchy);
             Assert.Equal("Title", box.Title.text);
             Assert.Equal("Tip", box.TipText.text);
@@ -104,7 +65,7 @@ namespace Game.Tests
             EngineHost.RunFrame();
             Assert.False(box.Canvas.gameObject.activeSelf);
 
-            var again = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "Again");
+            var again = TestScene.Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "Again");
             Assert.Same(box, again);
             Assert.Equal("Again", again.Title.text);
             Assert.False(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBoxUI));
@@ -114,8 +75,8 @@ namespace Game.Tests
         public void OpenUI_ActiveUIIsShownAgainWithNewParams()
         {
             StartGame();
-            var box = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "One");
-            var again = Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "Two");
+            var box = TestScene.Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "One");
+            var again = TestScene.Open<MessageBoxUIView>(UIDefine.Name.MessageBoxUI, null, null, "Two");
             Assert.Same(box, again);
             Assert.Equal("Two", box.Title.text);
             Assert.Single(Model.ActiveUIViews, state => state.UIName == UIDefine.Name.MessageBoxUI);
@@ -125,7 +86,7 @@ namespace Game.Tests
         public void OpenUI_ArrayFormBindsOneChildPerIndex()
         {
             StartGame();
-            var box = Open<MessageTextBoxUIView>(UIDefine.Name.MessageTextBoxUI);
+            var box = TestScene.Open<MessageTextBoxUIView>(UIDefine.Name.MessageTextBoxUI);
             Assert.Equal(new[] { "WarningTipText0", "WarningTipText1", "WarningTipText2" },
                 Array.ConvertAll(box.WarningTipTexts, text => text.name));
         }
@@ -139,7 +100,7 @@ namespace Game.Tests
             var element = (TestElement)go.TouchAutoInjectUI(typeof(TestElement));
             Assert.Null(element.Box);
             Assert.Equal("Count", element.Count.name);
-            Assert.Contains(_log, line => line.Contains("Box") && line.Contains("TestElement"));
+            Assert.Contains(TestScene.Logs, line => line.Contains("Box") && line.Contains("TestElement"));
         }
 
         private class TestElement : AutoInjectUI
@@ -153,8 +114,8 @@ namespace Game.Tests
         {
             StartGame();
             var count = Model.ActiveUIViews.Count;
-            Open<UIView>(UIDefine.Name.CreateHuman);
-            Assert.Contains(_log, line => line.Contains("没有配置") && line.Contains("CreateHuman"));
+            TestScene.Open<UIView>(UIDefine.Name.CreateHuman);
+            Assert.Contains(TestScene.Logs, line => line.Contains("没有配置") && line.Contains("CreateHuman"));
             Assert.Equal(count, Model.ActiveUIViews.Count);
             Assert.False(Model.IsUIActive(UIDefine.Name.CreateHuman));
         }
@@ -163,8 +124,8 @@ namespace Game.Tests
         public void OpenUI_PopUpOverPopUpLandsOneLayerHigher()
         {
             StartGame();
-            var first = Open<UIView>(UIDefine.Name.MessageBoxUI);
-            var second = Open<UIView>(UIDefine.Name.MessageBox3UI);
+            var first = TestScene.Open<UIView>(UIDefine.Name.MessageBoxUI);
+            var second = TestScene.Open<UIView>(UIDefine.Name.MessageBox3UI);
             Assert.Equal("Overlay_Normal", first.Canvas.sortingLayerName);
             Assert.Equal("Overlay_1", second.Canvas.sortingLayerName);
             Assert.Same(second.Canvas.transform, second.transform.parent);
@@ -175,7 +136,7 @@ namespace Game.Tests
         public void CloseUI_ClosesActiveOnly_CacheExpiresAndDisposes()
         {
             StartGame();
-            var box = Open<UIView>(UIDefine.Name.MessageBox3UI);
+            var box = TestScene.Open<UIView>(UIDefine.Name.MessageBox3UI);
             Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox1UI);
             Assert.True(Model.IsUIActive(UIDefine.Name.MessageBox3UI));
 
@@ -197,7 +158,7 @@ namespace Game.Tests
         {
             StartGame();
             Row(UIDefine.Name.MessageBox2UI).AutoHideTime = 2;
-            Open<UIView>(UIDefine.Name.MessageBox2UI);
+            TestScene.Open<UIView>(UIDefine.Name.MessageBox2UI);
             EngineHost.RunFor(1.5f);
             Assert.True(Model.IsUIActive(UIDefine.Name.MessageBox2UI));
             EngineHost.RunFor(1f);
@@ -208,7 +169,7 @@ namespace Game.Tests
         public void HideTween_PlaysBeforeTheCanvasGoesInactive()
         {
             StartGame();
-            var box = Open<UIView>(UIDefine.Name.MessageBox1UI);
+            var box = TestScene.Open<UIView>(UIDefine.Name.MessageBox1UI);
             var tween = box.gameObject.AddComponent<UIHideTween>();
             tween.Duration = 1;
             Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox1UI);
@@ -224,7 +185,7 @@ namespace Game.Tests
         public void ActorGroups_PlayTimeAndStopOnHide()
         {
             StartGame();
-            var box = Open<UIView>(UIDefine.Name.MessageBox1UI);
+            var box = TestScene.Open<UIView>(UIDefine.Name.MessageBox1UI);
             var child = new GameObject("Group");
             child.transform.SetParent(box.transform);
             var group = child.AddComponent<TweenGroup>();
@@ -246,7 +207,7 @@ namespace Game.Tests
         {
             StartGame();
             Row(UIDefine.Name.MessageBox1UI).Type = UIDefine.OpenType.FullScreen;
-            Open<UIView>(UIDefine.Name.MessageBox1UI);
+            TestScene.Open<UIView>(UIDefine.Name.MessageBox1UI);
             Assert.False(Model.IsUIActive(UIDefine.Name.Login));
             Assert.Equal(new[] { UIDefine.Name.Login }, Model.FullScreenUINames);
 
@@ -257,7 +218,7 @@ namespace Game.Tests
             Assert.Empty(Model.FullScreenUINames);
 
             // A UI that CanBackOpenTo refuses is not reopened.
-            Open<UIView>(UIDefine.Name.MessageBox1UI);
+            TestScene.Open<UIView>(UIDefine.Name.MessageBox1UI);
             Model.FullScreenUINames[0] = UIDefine.Name.MsgBoxGetAloneV2;
             Signals.BackOpenFormerUIsSignal.Dispatch(UIDefine.Name.MessageBox1UI);
             EngineHost.RunFrames(2);
@@ -268,7 +229,7 @@ namespace Game.Tests
         public void ShowHideAllUI_ChangesEveryActiveView()
         {
             StartGame();
-            Open<UIView>(UIDefine.Name.MessageBoxUI);
+            TestScene.Open<UIView>(UIDefine.Name.MessageBoxUI);
             Signals.ShowHideAllUISignal.Dispatch(false);
             Assert.Equal(2, Model.ActiveUIViews.Count);
             foreach (var state in Model.ActiveUIViews)
@@ -286,9 +247,9 @@ namespace Game.Tests
         {
             StartGame();
             Row(UIDefine.Name.MessageBox2UI).IsRecyleImmediatelyOnChangeScene = false;
-            var kept = Open<UIView>(UIDefine.Name.MessageBox2UI);
+            var kept = TestScene.Open<UIView>(UIDefine.Name.MessageBox2UI);
             Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox2UI);
-            var dropped = Open<UIView>(UIDefine.Name.MessageBoxUI);
+            var dropped = TestScene.Open<UIView>(UIDefine.Name.MessageBoxUI);
             Signals.CloseAllUIBeforeChangeSceneSignal.Dispatch();
             EngineHost.RunFrame();
             Assert.Empty(Model.ActiveUIViews);
@@ -301,8 +262,8 @@ namespace Game.Tests
         public void ReturnToMainUI_ClosesEveryActiveUI()
         {
             StartGame();
-            Open<UIView>(UIDefine.Name.MessageBoxUI);
-            Open<UIView>(UIDefine.Name.MessageBox3UI);
+            TestScene.Open<UIView>(UIDefine.Name.MessageBoxUI);
+            TestScene.Open<UIView>(UIDefine.Name.MessageBox3UI);
             Signals.ReturnToMainUISignal.Dispatch();
             Assert.Empty(Model.ActiveUIViews);
             Assert.True(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBoxUI));

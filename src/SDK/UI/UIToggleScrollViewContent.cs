@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using com.bribevex.Common;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
     /// List content whose elements toggle on click. A click calls onSetElementToggle(dataIndex,
     /// whether the element is on now); the caller decides and shows the result with SetToggle.
-    /// An element shows its state on the first Toggle in its children, if it has one.
+    /// An element shows its state by activating its child "Selected", if it has one.
     /// </summary>
     public class UIToggleScrollViewContent : UIScrollViewContent
     {
@@ -67,10 +66,10 @@ namespace com.bribevex.SDK.UI
 
         private void ShowToggle(UIContentElement element)
         {
-            Toggle toggle = element.GameObject.GetComponentInChildren<Toggle>(true);
-            if (null != toggle)
+            Transform selected = element.GameObject.transform.Find("Selected");
+            if (null != selected)
             {
-                toggle.isOn = IsToggle(element.DataIndex);
+                selected.gameObject.SetActive(IsToggle(element.DataIndex));
             }
         }
 
