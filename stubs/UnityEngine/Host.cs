@@ -531,14 +531,7 @@ namespace UnityEngine
         public static string identifier => EngineHost.Identifier;
         public static string version => EngineHost.Version;
 
-        public static string persistentDataPath
-        {
-            get
-            {
-                Directory.CreateDirectory(EngineHost.PersistentDataPath);
-                return EngineHost.PersistentDataPath;
-            }
-        }
+        public static string persistentDataPath => Directory.CreateDirectory(EngineHost.PersistentDataPath).FullName;
 
         /// <summary>Quits at the end of the current frame.</summary>
         public static void Quit() => EngineHost.s_quitRequested = true;
@@ -579,10 +572,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Return = 13,
         Escape = 27,
-        Space = 32,
     }
 
     public static class Input

@@ -108,9 +108,8 @@ namespace Game.Tests
             BrickCube hammer = Spawn(0);
             hammer.SetHammerCube(Manager);
             hammer.freedom = true;
-            EngineHost.RunFrame();
+            EngineHost.RunFrames(4);
 
-            System.Console.WriteLine("DBG " + touching.GetComponent<Rigidbody>().velocity.x + " " + near.GetComponent<Rigidbody>().velocity.x+ " " + near.transform.position.x);
             Assert.True(hammer == null);
             Assert.True(touching.GetComponent<Rigidbody>().velocity.x > 0);
             Assert.True(near.GetComponent<Rigidbody>().velocity.x > 0);

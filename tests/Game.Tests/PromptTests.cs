@@ -1,5 +1,6 @@
 using System.Collections;
 using com.bribevex;
+using com.bribevex.Common;
 using com.bribevex.Context.Game.FuBen;
 using com.bribevex.Context.Game.GuangBo;
 using com.bribevex.Context.UI;

@@ -49,6 +49,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Start_LoadsRoleOneIntoTheOneGameRecord()
+        {
+            TestScene.Reset();
+            CommonTests.StartManagers(EngineHost.PersistentDataPath);
+            ManagerMediator.GameRecord.RoleId = 1;
+            ManagerMediator.GameRecord.Role.Gold = 77;
+            ManagerMediator.GameRecord.SaveRole();
+
+            TestScene.Start();
+            Assert.Equal(1, ManagerMediator.GameRecord.RoleId);
+            Assert.Equal(77, ManagerMediator.GameRecord.Role.Gold);
+        }
+
+        [Fact]
         public void ServerIds_KeepTheNewestTwelveAndLastServerFallsBackToTheList()
         {
             CommonTests.StartManagers(NewDataPath());
