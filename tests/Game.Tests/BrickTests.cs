@@ -171,6 +171,7 @@ namespace Game.Tests
 
             AudioSource source = GameObject.Find("AudioManager").GetComponent<AudioSource>();
             Assert.Equal("BrickCollision", source.clip.name);
+            Assert.True(source.isPlaying);
         }
     }
 }

@@ -1,7 +1,7 @@
 using com.bribevex.Common;
+using strange.extensions.context.api;
 using strange.extensions.signal.impl;
 using UnityEngine;
-using strange.extensions.context.api;
 
 namespace com.bribevex.Context.Game.Brick
 {

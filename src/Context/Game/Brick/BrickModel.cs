@@ -7,14 +7,14 @@ namespace com.bribevex.Context.Game.Brick
     /// </summary>
     public class BrickModel : Singleton<BrickModel>, IContextModel
     {
-        public void Init()
-        {
-        }
-
         /// <summary>
         /// Index of the equipped cube skin (RoleSetting.SelectBall).
         /// </summary>
         public int SelectBall;
+
+        public void Init()
+        {
+        }
 
         public void OnLoadData()
         {
