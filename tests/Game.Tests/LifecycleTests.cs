@@ -159,6 +159,7 @@ namespace Game.Tests
             Directory.CreateDirectory(Path.Combine(EngineHost.ResourcesPath, "IFix"));
             File.WriteAllBytes(Path.Combine(EngineHost.ResourcesPath, InjectFix.PatchResourcePath + ".bytes"), new byte[] { 1, 2, 3 });
             Singleton<InjectFix>.Instance.Inject();
+            Directory.Delete(EngineHost.ResourcesPath, true);
 
             Assert.Contains(TestScene.Logs, log => log.StartsWith("InjectFix: patch not loaded: "));
             Assert.False(IFix.WrappersManagerImpl.IsPatched(0));
