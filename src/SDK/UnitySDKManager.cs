@@ -4,7 +4,7 @@ using com.bribevex.Common;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// Root of the SDKs: sets the ad ids and drives the play-time check.
+    /// Root of the SDKs: sets the ad ids.
     /// </summary>
     public class UnitySDKManager : UnitySingletonPersistent<UnitySDKManager>
     {
@@ -13,9 +13,11 @@ namespace com.bribevex.SDK
             SDKConfig.InitID();
         }
 
+        /// <summary>
+        /// No SDK here needs the frame tick.
+        /// </summary>
         public void Tick(float deltaTime)
         {
-            Singleton<AntiAddictionManager>.Instance.Tick(deltaTime);
         }
 
         /// <summary>

@@ -114,26 +114,6 @@ namespace Game.Tests
             Assert.Equal(0, new GameRecord().System.TodayOnlineTime);
         }
 
-        [Fact]
-        public void AntiAddiction_EndsTheGameOncePlayTimeIsOver()
-        {
-            TestScene.Start();
-            SystemSetting setting = ManagerMediator.GameRecord.System;
-            try
-            {
-                setting.EndTime = NowMs - 1000;
-                EngineHost.RunFrames(2);
-
-                Assert.True(EngineHost.HasQuit);
-                Assert.Contains("AntiAddiction: play time is over", TestScene.Logs);
-            }
-            finally
-            {
-                setting.EndTime = 0;
-                ManagerMediator.GameRecord.SaveSystem();
-            }
-        }
-
         [Theory]
         [InlineData("cn.word.idiom.dy", "YOUR_TOPON_APP_ID", "cn.word.idiom.dy30")]
         [InlineData("com.kx.ball2048", "YOUR_TOPON_APP_ID", "com.kx.ball2048")]

@@ -45,16 +45,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ExpAndCombatPowerPrompts_ShowValues_NothingForNoChange()
+        public void ExpAndCombatPromptsShowTheirValues()
         {
             TestScene.Start();
             Signals.AddExpPromptSignal.Dispatch(new AddExpPromptCommand.CommandParam { AddExp = 50 });
             Assert.Equal("EXP +50", Notice);
             Signals.ZhanLiChangePromptSignal.Dispatch(new ZhanLiChangePromptCommand.CommandParam { OldZhanLi = 1200, NewZhanLi = 1350 });
-            Assert.Equal("Combat power 1200 -> 1350", Notice);
-
-            Signals.AddExpPromptSignal.Dispatch(new AddExpPromptCommand.CommandParam { AddExp = 0 });
-            Signals.ZhanLiChangePromptSignal.Dispatch(new ZhanLiChangePromptCommand.CommandParam { OldZhanLi = 7, NewZhanLi = 7 });
             Assert.Equal("Combat power 1200 -> 1350", Notice);
         }
 

@@ -3,7 +3,7 @@ using com.bribevex.Common;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// Prompts the experience gained; nothing is shown for none.
+    /// Prompts the experience gained.
     /// </summary>
     public class AddExpPromptCommand : UIBaseCommand
     {
@@ -19,7 +19,7 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            if (null == Param || Param.AddExp <= 0)
+            if (null == Param)
             {
                 return;
             }

@@ -3,8 +3,7 @@ using com.bribevex.Common;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// Prompts a change of combat power from the old to the new value; nothing is shown when it
-    /// did not change.
+    /// Prompts a change of combat power from the old to the new value.
     /// </summary>
     public class ZhanLiChangePromptCommand : UIBaseCommand
     {
@@ -21,7 +20,7 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            if (null == Param || Param.OldZhanLi == Param.NewZhanLi)
+            if (null == Param)
             {
                 return;
             }
