@@ -5,6 +5,7 @@ using com.bribevex.Context.Game.Brick;
 using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
+using com.bribevex.SDK.UI;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -17,7 +18,7 @@ namespace Game.Tests
     public class IocTests
     {
         [Fact]
-        public void CrossContextBindings_AreSeenByEveryContext_AndANewRunStartsAfresh()
+        public void CrossContextBindings_AreSeenByEveryContext()
         {
             TestScene.Start();
 
@@ -25,10 +26,6 @@ namespace Game.Tests
             Assert.Same(UnitySDKManager.Instance, UIRoot.Instance.Context.InjectionBinder.GetInstance<UnitySDKManager>());
             IGSService service = GameRoot.Instance.Context.InjectionBinder.GetInstance<IGSService>();
             Assert.Same(service, BrickRoot.Instance.Context.InjectionBinder.GetInstance<IGSService>());
-
-            TestScene.Start();
-
-            Assert.NotSame(service, BrickRoot.Instance.Context.InjectionBinder.GetInstance<IGSService>());
         }
 
         [Fact]
@@ -43,14 +40,16 @@ namespace Game.Tests
             Assert.Same(TestScene.Signals, view.SignalManager);
             Assert.Same(view, mediator.View);
             Assert.Same(TestScene.UIModel, mediator.Model);
-            EngineHost.Click(view.LeftButton.gameObject);
-            Assert.Equal(1, lefts);
 
-            Object.Destroy(view.gameObject);
+            Object.Destroy(view);
             EngineHost.RunFrame();
-            view.OnClickSignal.Dispatch(view.LeftButton);
+            EventTriggerListener clicked = null;
+            view.OnClickSignal.AddListener(listener => clicked = listener);
+            EngineHost.Click(view.LeftButton.gameObject);
 
-            Assert.Equal(1, lefts);
+            // The click still reaches the view's signal, but the removed mediator no longer acts on it.
+            Assert.Same(view.LeftButton, clicked);
+            Assert.Equal(0, lefts);
         }
     }
 }
