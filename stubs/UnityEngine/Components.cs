@@ -8,7 +8,6 @@ namespace UnityEngine
         public RenderTexture targetTexture { get; set; }
         public float fieldOfView { get; set; } = 60;
         public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
     }
 
     public sealed class Canvas : Behaviour
@@ -16,7 +15,6 @@ namespace UnityEngine
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
-        public Camera worldCamera { get; set; }
     }
 
     public sealed class CanvasGroup : Behaviour
@@ -37,7 +35,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying => _playing && clip != null && (loop || EngineHost.s_time - _start < clip.length);
 
         public void Play()
@@ -47,7 +44,6 @@ namespace UnityEngine
         }
 
         public void Stop() => _playing = false;
-        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Renderer : Component

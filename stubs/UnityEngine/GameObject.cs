@@ -100,7 +100,6 @@ namespace UnityEngine
         }
 
         public static GameObject FindWithTag(string tag) => EngineHost.SceneObjects().FirstOrDefault(g => g._tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.SceneObjects().Where(g => g._tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -154,11 +153,6 @@ namespace UnityEngine
             return EngineHost.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.Owner == this) routine.Done = true;
-        }
-
         public void StopAllCoroutines() => EngineHost.StopCoroutines(this);
         public static void print(object message) => Debug.Log(message);
     }
@@ -181,7 +175,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
         public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
-        public Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => _localRotation = Quaternion.Euler(value); }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
         public Vector3 position
@@ -247,9 +240,6 @@ namespace UnityEngine
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => _localRotation = _localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent._children.IndexOf(this);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         public void SetSiblingIndex(int index)
         {
@@ -257,11 +247,6 @@ namespace UnityEngine
             var list = _parent._children;
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (var c in _children.ToArray()) c.SetParent(null, true);
         }
 
         public IEnumerator GetEnumerator()

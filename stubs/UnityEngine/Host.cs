@@ -504,7 +504,6 @@ namespace UnityEngine
         /// <summary>The frame's delta, or fixedDeltaTime inside FixedUpdate and physics.</summary>
         public static float deltaTime => EngineHost.s_inFixed ? fixedDeltaTime : EngineHost.s_dt;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float unscaledDeltaTime => EngineHost.s_dt;
         /// <summary>Engine time since start (the host's frames, not the wall clock).</summary>
         public static float realtimeSinceStartup => (float)EngineHost.s_time;
         public static int frameCount => EngineHost.s_frame;

@@ -44,11 +44,6 @@ namespace UnityEngine
 
         public static object FromJson(string json, Type type)
             => string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, s_settings);
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (!string.IsNullOrEmpty(json)) JsonConvert.PopulateObject(json, objectToOverwrite, s_settings);
-        }
     }
 
     /// <summary>Key/value store kept in memory and written to &lt;persistentDataPath&gt;/PlayerPrefs.json on Save and on quit.</summary>

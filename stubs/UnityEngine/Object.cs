@@ -16,7 +16,6 @@ namespace UnityEngine
         public string name { get => GetName(); set => SetName(value); }
         internal virtual string GetName() => _name;
         internal virtual void SetName(string value) => _name = value;
-        public int GetInstanceID() => _id;
 
         static bool Same(Object a, Object b)
         {

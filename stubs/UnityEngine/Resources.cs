@@ -43,11 +43,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static void UnloadAsset(Object assetToUnload)
-        {
-            foreach (var key in s_cache.Where(p => p.Value == assetToUnload).Select(p => p.Key).ToArray()) s_cache.Remove(key);
-        }
-
         internal static void ClearCache() => s_cache.Clear();
 
         /// <summary>Case-insensitive lookup, as Unity's asset database is.</summary>

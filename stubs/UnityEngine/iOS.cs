@@ -15,24 +15,13 @@ namespace UnityEngine.iOS
         Week = 256,
     }
 
-    [Flags]
-    public enum NotificationType
-    {
-        None = 0,
-        Badge = 1,
-        Sound = 2,
-        Alert = 4,
-    }
-
     public sealed class LocalNotification
     {
         public DateTime fireDate { get; set; }
         public string alertBody { get; set; }
-        public string alertAction { get; set; }
         public int applicationIconBadgeNumber { get; set; }
         public CalendarUnit repeatInterval { get; set; }
         public bool hasAction { get; set; } = true;
-        public string soundName { get; set; }
     }
 
     /// <summary>Scheduled notifications are delivered (moved to the received list) once their fire date has passed.</summary>
@@ -40,8 +29,6 @@ namespace UnityEngine.iOS
     {
         static readonly List<LocalNotification> s_scheduled = new List<LocalNotification>();
         static readonly List<LocalNotification> s_received = new List<LocalNotification>();
-
-        public static NotificationType enabledNotificationTypes { get; private set; }
 
         public static LocalNotification[] scheduledLocalNotifications
         {
@@ -52,16 +39,6 @@ namespace UnityEngine.iOS
             }
         }
 
-        public static int localNotificationCount
-        {
-            get
-            {
-                Deliver();
-                return s_received.Count;
-            }
-        }
-
-        public static void RegisterForNotifications(NotificationType notificationTypes) => enabledNotificationTypes = notificationTypes;
         public static void ScheduleLocalNotification(LocalNotification notification) => s_scheduled.Add(notification);
         public static void CancelAllLocalNotifications() => s_scheduled.Clear();
         public static void ClearLocalNotifications() => s_received.Clear();
@@ -79,7 +56,6 @@ namespace UnityEngine.iOS
         {
             s_scheduled.Clear();
             s_received.Clear();
-            enabledNotificationTypes = NotificationType.None;
         }
     }
 }
