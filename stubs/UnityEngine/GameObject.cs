@@ -241,14 +241,6 @@ namespace UnityEngine
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => _localRotation = _localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent == null) return;
-            var list = _parent._children;
-            list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
         public IEnumerator GetEnumerator()
         {
             for (int i = 0; i < _children.Count; i++) yield return _children[i];
