@@ -15,7 +15,7 @@ namespace com.bribevex.ChannelSDK
         public static IEnumerator FeiDouGetData()
         {
             string answer = null;
-            ChannelSdkStandIn.RequestData(data => answer = data ?? string.Empty);
+            ChannelSdkStandIn.RequestData(data => answer = data);
             while (answer == null)
             {
                 yield return null;

@@ -62,7 +62,6 @@ namespace com.bribevex.ChannelSDK
             notification.fireDate = newDate;
             notification.alertBody = message;
             notification.applicationIconBadgeNumber = showcount;
-            notification.hasAction = true;
             if (isRepeatDay)
             {
                 notification.repeatInterval = UnityEngine.iOS.CalendarUnit.Day;

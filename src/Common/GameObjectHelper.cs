@@ -16,7 +16,7 @@ namespace com.bribevex.Common
         /// </summary>
         public static void SetActiveSilent(this GameObject go, bool active)
         {
-            if (go != null && go.activeSelf != active)
+            if (go.activeSelf != active)
                 go.SetActive(active);
         }
 

@@ -18,12 +18,7 @@ namespace com.bribevex.Common
         /// </summary>
         public void UploadLogFiles()
         {
-            string url = ManagerMediator.ConfigManager?.ClientConfig.LogUploadUrl;
-            if (string.IsNullOrEmpty(url) || !Directory.Exists(LogManager.LogDirectory))
-            {
-                LogManager.LogWarning("日志上传失败: 没有上传地址或日志文件");
-                return;
-            }
+            string url = ManagerMediator.ConfigManager.ClientConfig.LogUploadUrl;
             Task<HttpResponseMessage> post;
             var content = new MultipartFormDataContent();
             try

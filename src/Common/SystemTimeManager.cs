@@ -14,10 +14,6 @@ namespace com.bribevex.Common
         private long _serverTimeAtSet = int.MaxValue;
         private float _realTimeAtSet;
 
-        public SystemTimeManager()
-        {
-        }
-
         public long ServerTime
         {
             get

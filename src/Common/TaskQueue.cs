@@ -56,7 +56,6 @@ namespace com.bribevex.Common
         }
 
         private readonly Queue<Task> _tasks = new Queue<Task>();
-        private bool _started;
 
         public TaskQueue(ulong guid, string groupName)
         {
@@ -86,18 +85,15 @@ namespace com.bribevex.Common
         /// </summary>
         public void Start()
         {
-            _started = true;
             if (_tasks.Count > 0)
                 _tasks.Peek().Begin();
         }
 
         /// <summary>
-        /// Returns false after the last task has ended. A queue that was never started waits.
+        /// Returns false after the last task has ended.
         /// </summary>
         public bool Tick(float deltaTime)
         {
-            if (!_started)
-                return true;
             if (_tasks.Count > 0 && _tasks.Peek().Tick(deltaTime))
             {
                 _tasks.Dequeue();

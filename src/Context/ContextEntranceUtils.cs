@@ -18,7 +18,7 @@ namespace com.bribevex.Context
 
         public static MonoBehaviour EntranceRoot { get; set; }
 
-        public static Coroutine StaticStartCoroutine(IEnumerator routine)
+        public static void StaticStartCoroutine(IEnumerator routine)
         {
             if (s_Host == null)
             {
@@ -26,7 +26,7 @@ namespace com.bribevex.Context
                 Object.DontDestroyOnLoad(go);
                 s_Host = go.AddComponent<CoroutineHost>();
             }
-            return s_Host.StartCoroutine(routine);
+            s_Host.StartCoroutine(routine);
         }
     }
 }

@@ -41,11 +41,7 @@ namespace com.bribevex.Context
 
         void ILaunchable.Launch()
         {
-            ILaunchable context = Context as ILaunchable;
-            if (context != null)
-            {
-                context.Launch();
-            }
+            ((ILaunchable)Context).Launch();
         }
     }
 }

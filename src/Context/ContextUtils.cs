@@ -27,19 +27,12 @@ namespace com.bribevex.Context
         public static void StartContext<TRoot>(Transform parent, IContextModel model) where TRoot : MonoBehaviour
         {
             GameObject go = new GameObject(typeof(TRoot).Name);
-            if (parent != null)
-            {
-                go.transform.SetParent(parent, false);
-            }
+            go.transform.SetParent(parent, false);
             if (model != null && !s_Models.Contains(model))
             {
                 s_Models.Add(model);
             }
-            ILaunchable root = go.AddComponent<TRoot>() as ILaunchable;
-            if (root != null)
-            {
-                root.Launch();
-            }
+            ((ILaunchable)go.AddComponent<TRoot>()).Launch();
         }
 
         public static void TickModel(float deltaTimeInSeconds)

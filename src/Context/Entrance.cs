@@ -5,7 +5,6 @@ namespace com.bribevex.Context
     /// </summary>
     public enum Entrance
     {
-        None,
         Game,
     }
 }

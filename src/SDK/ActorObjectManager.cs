@@ -24,15 +24,12 @@ namespace com.bribevex.SDK
         /// </summary>
         public IActorController CreateUI3DActor(string prefabResourcePath, Camera camera, TransformHelper.TransformData transformData)
         {
-            return new ActorController(prefabResourcePath, null == camera ? null : camera.transform, transformData);
+            return new ActorController(prefabResourcePath, camera.transform, transformData);
         }
 
         public void DestroyObjectImmediately(IActorController actorController)
         {
-            if (null != actorController)
-            {
-                actorController.DestroyImmediately();
-            }
+            actorController.DestroyImmediately();
         }
 
         /// <summary>
@@ -63,7 +60,7 @@ namespace com.bribevex.SDK
                 {
                     yield return null;
                 }
-                if (_isDestroyed || null != ActorGameObject)
+                if (_isDestroyed)
                 {
                     yield break;
                 }

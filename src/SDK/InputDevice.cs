@@ -9,21 +9,16 @@ namespace com.bribevex.SDK
     /// </summary>
     public class InputDevice : UnitySingletonPersistent<InputDevice>
     {
-        private readonly Signal _onEscapeSignal = new Signal();
-
         /// <summary>
         /// Dispatched in a frame in which Escape (Android's back key) went down.
         /// </summary>
-        public Signal OnEscapeSignal
-        {
-            get { return _onEscapeSignal; }
-        }
+        public Signal OnEscapeSignal { get; } = new Signal();
 
         private void Update()
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                _onEscapeSignal.Dispatch();
+                OnEscapeSignal.Dispatch();
             }
         }
     }

@@ -12,30 +12,27 @@ namespace com.bribevex.SDK
         where TLoader : RSimpleResourceLoader<TLoader, TAsset>, new()
         where TAsset : Object
     {
-        public TAsset Asset { get; private set; }
-
         /// <summary>
         /// Loads path and calls onLoaded(isOK, asset) before returning.
         /// </summary>
         public static TLoader Load(string path, Action<bool, TAsset> onLoaded)
         {
             TLoader loader = new TLoader();
-            loader.Asset = Resources.Load<TAsset>(path);
-            loader.IsSuccess = loader.Asset != null;
+            TAsset asset = Resources.Load<TAsset>(path);
+            loader.IsSuccess = asset != null;
             if (!loader.IsSuccess)
             {
                 LogManager.LogError("Can not load ", typeof(TAsset).Name, " ", path);
             }
-            if (onLoaded != null)
-            {
-                onLoaded(loader.IsSuccess, loader.Asset);
-            }
+            onLoaded(loader.IsSuccess, asset);
             return loader;
         }
 
+        /// <summary>
+        /// The asset went to onLoaded; the loader holds nothing.
+        /// </summary>
         protected override void OnRelease()
         {
-            Asset = null;
         }
     }
 

@@ -1,7 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): tweens that move a value over their delay and duration on the engine's frame loop.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -15,55 +14,38 @@ namespace DG.Tweening
     {
         internal object target;
         internal float duration, delay, elapsed;
-        internal Ease ease = Ease.OutQuad;
-        internal bool active = true, started;
+        internal bool started;
         internal Action begin;
         internal Action<float> apply;
-
-        /// <summary>The eased share of the way at time share t (OutQuad).</summary>
-        internal static float Evaluate(Ease ease, float t)
-        {
-            return 1 - (1 - t) * (1 - t);
-        }
 
         /// <summary>Advances the tween; returns false once it has finished or lost its target.</summary>
         internal bool Update(float dt)
         {
-            if (!active) return false;
-            if (target is UnityEngine.Object o && !o) return active = false;
+            if (target is UnityEngine.Object o && !o) return false;
             elapsed += dt;
             if (elapsed < delay) return true;
             var t = duration <= 0 ? 1 : Math.Min(1, (elapsed - delay) / duration);
-            Goto(t);
-            return active = t < 1;
-        }
-
-        internal void Goto(float t)
-        {
             if (!started)
             {
                 started = true;
                 begin();
             }
-            apply(Evaluate(ease, t));
+            apply(1 - (1 - t) * (1 - t));
+            return t < 1;
         }
     }
 
     public class Tweener : Tween
     {
-        internal Tweener(object target, float duration, Action begin, Action<float> apply)
-        {
-            this.target = target;
-            this.duration = duration;
-            this.begin = begin;
-            this.apply = apply;
-            DOTween.s_tweens.Add(this);
-        }
-
-        internal static Tweener To(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
+        /// <summary>A tween from the value at its start (after the delay) to <paramref name="end"/>.</summary>
+        internal Tweener(object target, Func<Vector3> get, Action<Vector3> set, Vector3 end, float duration)
         {
             var from = Vector3.zero;
-            return new Tweener(target, duration, () => from = get(), k => set(Vector3.LerpUnclamped(from, end, k)));
+            this.target = target;
+            this.duration = duration;
+            begin = () => from = get();
+            apply = k => set(Vector3.LerpUnclamped(from, end, k));
+            DOTween.s_tweens.Add(this);
         }
     }
 
@@ -80,7 +62,7 @@ namespace DG.Tweening
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                    alive = t.active = false;
+                    alive = false;
                 }
                 if (!alive) s_tweens.Remove(t);
             }
@@ -92,16 +74,13 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
-            => Tweener.To(target, () => target.localScale, v => target.localScale = v, endValue, duration);
+            => new Tweener(target, () => target.localScale, v => target.localScale = v, endValue, duration);
     }
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
-        {
-            t.ease = ease;
-            return t;
-        }
+        /// <summary>OutQuad, the only ease, is what every tween runs.</summary>
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
 
         public static T SetDelay<T>(this T t, float delay) where T : Tween
         {

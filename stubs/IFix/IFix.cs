@@ -12,10 +12,7 @@ namespace IFix
     {
         public IDTagAttribute(int id)
         {
-            ID = id;
         }
-
-        public int ID { get; private set; }
     }
 
     public class WrappersManagerImpl

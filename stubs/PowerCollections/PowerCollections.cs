@@ -18,7 +18,7 @@ namespace Wintellect.PowerCollections
         }
 
         /// <summary>
-        /// The key's values (empty when absent); setting replaces them.
+        /// The key's values (empty when absent).
         /// </summary>
         public ICollection<TValue> this[TKey key]
         {
@@ -26,14 +26,6 @@ namespace Wintellect.PowerCollections
             {
                 List<TValue> values;
                 return _dictionary.TryGetValue(key, out values) ? values.AsReadOnly() : (ICollection<TValue>)new TValue[0];
-            }
-            set
-            {
-                Remove(key);
-                foreach (TValue item in value)
-                {
-                    Add(key, item);
-                }
             }
         }
 

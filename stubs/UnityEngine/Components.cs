@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public RenderTexture targetTexture { get; set; }
         public float fieldOfView { get; set; } = 60;
-        public float depth { get; set; }
     }
 
     public sealed class Canvas : Behaviour
@@ -21,21 +20,18 @@ namespace UnityEngine
     {
         public float alpha { get; set; } = 1;
         public bool blocksRaycasts { get; set; } = true;
-        public bool interactable { get; set; } = true;
     }
 
     public sealed class Light : Behaviour { }
 
-    /// <summary>Keeps the playing state only; a clip that is not looped stops after its length.</summary>
+    /// <summary>Keeps the playing state only; a clip stops after its length.</summary>
     public sealed class AudioSource : Behaviour
     {
         bool _playing;
         double _start;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1;
-        public bool loop { get; set; }
-        public bool isPlaying => _playing && clip != null && (loop || EngineHost.s_time - _start < clip.length);
+        public bool isPlaying => _playing && clip != null && EngineHost.s_time - _start < clip.length;
 
         public void Play()
         {
@@ -50,7 +46,6 @@ namespace UnityEngine
     {
         [System.NonSerialized] bool _ownMaterial;
 
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
 
         /// <summary>The renderer's own copy of the shared material, made on first use (as Unity does).</summary>
@@ -85,21 +80,16 @@ namespace UnityEngine
         {
             name = source.name;
             _colors = new Dictionary<string, Color>(source._colors);
-            mainTexture = source.mainTexture;
         }
 
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get; set; }
         public void SetColor(string name, Color value) => _colors[name] = value;
-        public Color GetColor(string name) => _colors.TryGetValue(name, out var c) ? c : Color.white;
-        internal override Object CloneAsset() => new Material(this);
     }
 
     public class Texture : Object
     {
         internal int _width, _height;
-        public virtual int width => _width;
-        public virtual int height => _height;
+        public int width => _width;
+        public int height => _height;
     }
 
     public class Texture2D : Texture
@@ -113,33 +103,23 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth)
+        internal RenderTexture(int width, int height)
         {
             _width = width;
             _height = height;
-            this.depth = depth;
         }
-
-        public int depth { get; set; }
     }
 
     public sealed class Sprite : Object
     {
         public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-            => new Sprite { texture = texture, rect = rect, name = texture?.name ?? "" };
+            => new Sprite { texture = texture, name = texture.name };
     }
 
     public class TextAsset : Object
     {
-        public TextAsset(string text)
-        {
-            this.text = text;
-            bytes = System.Text.Encoding.UTF8.GetBytes(text);
-        }
-
         internal TextAsset(byte[] bytes)
         {
             this.bytes = bytes;

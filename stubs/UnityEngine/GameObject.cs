@@ -14,7 +14,6 @@ namespace UnityEngine
         internal bool _activeSelf = true;
         string _tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { }
 
         internal GameObject(string name, bool template, bool rect)
@@ -32,7 +31,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => _activeSelf && !_destroyed && (transform._parent == null || transform._parent._go.activeInHierarchy);
-        public bool CompareTag(string tag) => _tag == tag;
 
         public void SetActive(bool value)
         {
@@ -45,16 +43,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
-            if (_destroyed || !typeof(Component).IsAssignableFrom(componentType) || componentType == typeof(Transform)) return null;
-            if (componentType == typeof(RectTransform)) return transform as RectTransform ?? EngineHost.MakeRect(this);
-            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
-            if (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(componentType) != null)
-            {
-                Debug.LogWarning("Can't add component '" + componentType.Name + "' to " + name + " because such a component is already added to the game object!");
-                return null;
-            }
+            if (_destroyed || typeof(Transform).IsAssignableFrom(componentType)) return null;
             var c = (Component)Activator.CreateInstance(componentType, true);
             c._go = this;
             _components.Add(c);
@@ -86,18 +75,8 @@ namespace UnityEngine
             foreach (var child in go.transform._children.ToArray()) Collect(child._go, list, includeInactive);
         }
 
-        /// <summary>Active object by name, or by path from a root object when the name contains '/'.</summary>
-        public static GameObject Find(string name)
-        {
-            if (!name.Contains('/')) return EngineHost.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-            var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-            foreach (var root in EngineHost.SceneObjects().Where(g => g.transform._parent == null && g.name == parts[0]))
-            {
-                var t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
-                if (t != null && t._go.activeInHierarchy) return t._go;
-            }
-            return null;
-        }
+        /// <summary>An active object of that name.</summary>
+        public static GameObject Find(string name) => EngineHost.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
         public static GameObject FindWithTag(string tag) => EngineHost.SceneObjects().FirstOrDefault(g => g._tag == tag && g.activeInHierarchy);
     }
@@ -111,7 +90,6 @@ namespace UnityEngine
         public string tag { get => _go.tag; set => _go.tag = value; }
         internal override string GetName() => _go.name;
         internal override void SetName(string value) => _go.name = value;
-        public bool CompareTag(string tag) => _go.CompareTag(tag);
         public T GetComponent<T>() => _go.GetComponent<T>();
         public Component GetComponent(Type type) => _go.GetComponent(type);
         public T[] GetComponents<T>() => _go.GetComponents<T>();
@@ -168,14 +146,12 @@ namespace UnityEngine
 
         internal Transform() { }
 
-        public Transform parent { get => _parent; set => SetParent(value); }
-        public Transform root => _parent == null ? this : _parent.root;
+        public Transform parent => _parent;
         public int childCount => _children.Count;
         public Transform GetChild(int index) => _children[index];
         public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
         public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -209,8 +185,6 @@ namespace UnityEngine
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (parent == _parent) return;
-            for (var p = parent; p != null; p = p._parent)
-                if (p == this) { Debug.LogError("Cannot make a Transform a child of itself."); return; }
             Vector3 pos = position, scale = lossyScale;
             var rot = rotation;
             _parent?._children.Remove(this);
@@ -226,14 +200,14 @@ namespace UnityEngine
             EngineHost.SyncTree(_go);
         }
 
-        /// <summary>Child by path ("a/b", ".." for the parent), inactive children included.</summary>
+        /// <summary>Child by path ("a/b"), inactive children included.</summary>
         public Transform Find(string n)
         {
             var t = this;
             foreach (var part in n.Split('/'))
             {
                 if (part.Length == 0) continue;
-                t = part == ".." ? t._parent : t._children.FirstOrDefault(c => c.name == part);
+                t = t._children.FirstOrDefault(c => c.name == part);
                 if (t == null) return null;
             }
             return t;

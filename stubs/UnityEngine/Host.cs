@@ -18,7 +18,7 @@ namespace UnityEngine
         static readonly List<GameObject> s_objects = new List<GameObject>();
         static readonly List<Component> s_components = new List<Component>();
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, double due)> s_destroyQueue = new List<(Object, double)>();
+        static readonly List<Object> s_destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), (MethodInfo method, int args)> s_messages = new Dictionary<(Type, string), (MethodInfo, int)>();
         static HashSet<KeyCode> s_keysPending = new HashSet<KeyCode>();
         internal static HashSet<KeyCode> s_keysDown = new HashSet<KeyCode>();
@@ -32,7 +32,6 @@ namespace UnityEngine
         /// <summary>Player platform; Android and IPhonePlayer make Application.isMobilePlatform true.</summary>
         public static RuntimePlatform Platform { get; set; }
         public static string Identifier { get; set; }
-        public static string Version { get; set; }
         public static string PersistentDataPath { get; set; }
         /// <summary>Folder Resources.Load reads from.</summary>
         public static string ResourcesPath { get; set; }
@@ -43,7 +42,6 @@ namespace UnityEngine
         {
             Platform = RuntimePlatform.LinuxPlayer;
             Identifier = "com.DefaultCompany.Game";
-            Version = "1.0";
             PersistentDataPath = Path.Combine(Path.GetTempPath(), "GameStandIn", "persistent");
             ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
         }
@@ -68,7 +66,6 @@ namespace UnityEngine
             Physics.Clear();
             iOS.NotificationServices.Clear();
             DG.Tweening.DOTween.Clear();
-            Time.fixedDeltaTime = 0.02f;
             Application.targetFrameRate = -1;
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
             Random.InitState(0);
@@ -85,7 +82,7 @@ namespace UnityEngine
             for (var end = s_time + seconds - 1e-6; s_time < end && !HasQuit;) RunFrame(dt);
         }
 
-        /// <summary>One player frame: Start, fixed steps with physics, Update, coroutines, LateUpdate, tweens, end of frame, destroys.</summary>
+        /// <summary>One player frame: Start, fixed steps with physics, Update, coroutines, LateUpdate, tweens, destroys.</summary>
         public static void RunFrame(float deltaTime = 1f / 60f)
         {
             if (HasQuit) return;
@@ -104,16 +101,12 @@ namespace UnityEngine
                 s_inFixed = false;
             }
             Call("Update");
-            ResumeCoroutines(false);
+            ResumeCoroutines();
             Call("LateUpdate");
             DG.Tweening.DOTween.Step(deltaTime);
-            ResumeCoroutines(true);
-            foreach (var d in s_destroyQueue.ToArray())
-            {
-                if (d.due > s_time + 1e-6) continue;
-                s_destroyQueue.Remove(d);
-                DestroyNow(d.obj);
-            }
+            var destroyed = s_destroyQueue.ToArray();
+            s_destroyQueue.Clear();
+            foreach (var o in destroyed) DestroyNow(o);
             s_objects.RemoveAll(o => o._destroyed);
             s_components.RemoveAll(c => c._destroyed);
             s_coroutines.RemoveAll(c => c.Done);
@@ -137,27 +130,20 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) => s_keysPending.Add(key);
 
         /// <summary>
-        /// A click as the EventSystem delivers it: to the IPointerClickHandlers of the first object from go up
-        /// that has any; none on an inactive object or under a CanvasGroup that blocks no raycasts. True if delivered.
+        /// A click as the EventSystem delivers it: to the enabled IPointerClickHandlers on go, unless go is inactive
+        /// or under a CanvasGroup that blocks no raycasts.
         /// </summary>
-        public static bool Click(GameObject go)
+        public static void Click(GameObject go)
         {
-            if (!go || !go.activeInHierarchy) return false;
+            if (!go || !go.activeInHierarchy) return;
             for (var t = go.transform; t != null; t = t._parent)
-                if (t._go._components.OfType<CanvasGroup>().Any(g => g.enabled && !g.blocksRaycasts)) return false;
-            for (var t = go.transform; t != null; t = t._parent)
+                if (t._go._components.OfType<CanvasGroup>().Any(g => g.enabled && !g.blocksRaycasts)) return;
+            foreach (var c in go._components.ToArray())
             {
-                var handlers = t._go._components.Where(c => c is IPointerClickHandler && (!(c is Behaviour b) || b.isActiveAndEnabled)).ToArray();
-                if (handlers.Length == 0) continue;
-                var data = new PointerEventData { pointerPress = t._go };
-                foreach (IPointerClickHandler h in handlers)
-                {
-                    try { h.OnPointerClick(data); }
-                    catch (Exception e) { Debug.LogException(e); }
-                }
-                return true;
+                if (!(c is IPointerClickHandler h) || (c is Behaviour b && !b.isActiveAndEnabled)) continue;
+                try { h.OnPointerClick(new PointerEventData()); }
+                catch (Exception e) { Debug.LogException(e); }
             }
-            return false;
         }
 
         internal static IEnumerable<GameObject> SceneObjects() => s_objects.Where(o => !o._destroyed).ToArray();
@@ -205,8 +191,7 @@ namespace UnityEngine
             if (m.method == null) return;
             try
             {
-                var r = m.method.Invoke(b, m.args == 0 ? null : new[] { arg });
-                if (r is IEnumerator e) b.StartCoroutine(e);
+                m.method.Invoke(b, m.args == 0 ? null : new[] { arg });
             }
             catch (TargetInvocationException e)
             {
@@ -258,19 +243,6 @@ namespace UnityEngine
             foreach (var t in go.transform._children.ToArray()) SyncTree(t._go);
         }
 
-        /// <summary>Replaces a GameObject's Transform with a RectTransform, keeping its place in the hierarchy.</summary>
-        internal static RectTransform MakeRect(GameObject go)
-        {
-            var old = go.transform;
-            var r = new RectTransform { _go = go, _parent = old._parent, _children = old._children, _localPosition = old._localPosition, _localRotation = old._localRotation, _localScale = old._localScale };
-            foreach (var c in r._children) c._parent = r;
-            if (r._parent != null) r._parent._children[r._parent._children.IndexOf(old)] = r;
-            go._components[0] = r;
-            old._destroyed = true;
-            if (!go._template) s_components.Add(r);
-            return r;
-        }
-
         internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
         {
             var co = new Coroutine(b, routine);
@@ -290,9 +262,7 @@ namespace UnityEngine
             {
                 if (co.Stack.Count == 0)
                 {
-                    // A coroutine that waits for this one goes on at once, as in Unity.
                     co.Done = true;
-                    foreach (var waiter in s_coroutines.Where(x => x.Wait == co && !x.Done).ToArray()) Step(waiter);
                     return;
                 }
                 var top = co.Stack.Peek();
@@ -306,39 +276,24 @@ namespace UnityEngine
                 }
                 if (!moved) { co.Stack.Pop(); continue; }
                 if (top.Current is IEnumerator inner) { co.Stack.Push(inner); continue; }
-                co.Wait = top.Current;
                 co.Frame = s_frame;
-                co.Until = s_time + (co.Wait is WaitForSeconds w ? w.m_Seconds : 0);
+                co.Until = s_time + (top.Current is WaitForSeconds w ? w.m_Seconds : 0);
                 return;
             }
         }
 
-        static void ResumeCoroutines(bool endOfFrame)
+        /// <summary>Resumes, from the next frame on, the coroutines whose WaitForSeconds (if any) has passed.</summary>
+        static void ResumeCoroutines()
         {
             foreach (var co in s_coroutines.ToArray())
             {
                 if (co.Done) continue;
                 if (co.Owner._destroyed || !co.Owner._go.activeInHierarchy) { co.Done = true; continue; }
-                bool ready;
-                if (co.Wait is WaitForEndOfFrame || endOfFrame) ready = endOfFrame && co.Wait is WaitForEndOfFrame;
-                else if (co.Wait is Coroutine other) ready = other.Done;
-                else if (co.Frame >= s_frame || s_time + 1e-6 < co.Until) ready = false;
-                else if (co.Wait is WaitUntil u)
-                {
-                    try { ready = u.m_Predicate(); }
-                    catch (Exception e)
-                    {
-                        Debug.LogException(e);
-                        co.Done = true;
-                        continue;
-                    }
-                }
-                else ready = true;
-                if (ready) Step(co);
+                if (co.Frame < s_frame && s_time + 1e-6 >= co.Until) Step(co);
             }
         }
 
-        internal static void DestroyLater(Object o, float t) => s_destroyQueue.Add((o, s_time + t));
+        internal static void DestroyLater(Object o) => s_destroyQueue.Add(o);
 
         /// <summary>OnDisable then OnDestroy (for scripts that were awoken) over the hierarchy, then the objects read as null.</summary>
         internal static void DestroyNow(Object o)
@@ -365,9 +320,6 @@ namespace UnityEngine
                     foreach (var b in scripts) StopCoroutines(b);
                     go.transform._parent?._children.Remove(go.transform);
                     break;
-                case Transform _:
-                    Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                    break;
                 case Component c:
                     if (c is MonoBehaviour mb)
                     {
@@ -392,8 +344,9 @@ namespace UnityEngine
         }
 
         /// <summary>Copies a hierarchy into new objects still outside the scene; references into it are remapped.</summary>
-        internal static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, Transform parent, bool pose, Vector3 position, Quaternion rotation)
+        internal static GameObject CloneTree(GameObject src, Transform parent, bool pose, Vector3 position, Quaternion rotation)
         {
+            var map = new Dictionary<Object, Object>();
             var clone = CloneNode(src, map);
             foreach (var kv in map.ToArray()) if (kv.Key is Component c) CopyFields(c, (Component)kv.Value, map);
             var ct = clone.transform;
@@ -437,51 +390,22 @@ namespace UnityEngine
         }
 
         /// <summary>Copies what Unity serializes: every field of engine components, public and [SerializeField] fields of scripts.</summary>
-        static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth = 0)
+        static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
         {
-            for (var t = src.GetType(); t != typeof(Component) && t != typeof(object) && t != null; t = t.BaseType)
+            for (var t = src.GetType(); t != typeof(Component); t = t.BaseType)
             {
                 bool engine = t.Namespace != null && (t.Namespace.StartsWith("UnityEngine") || t.Namespace == "TMPro");
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-                    if (!engine && (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || !Serializable(f.FieldType))) continue;
-                    f.SetValue(dst, Remap(f.GetValue(src), map, depth));
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
+                    if (!engine && !((f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType))) continue;
+                    var v = f.GetValue(src);
+                    f.SetValue(dst, v is Object o && map.TryGetValue(o, out var m) ? m : v);
                 }
             }
         }
 
-        static bool Serializable(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(Events.UnityEventBase).IsAssignableFrom(t)
-            || (t.IsArray && Serializable(t.GetElementType()))
-            || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]))
-            || (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IEnumerable).IsAssignableFrom(t) && t.Namespace?.StartsWith("System") != true);
-
-        static object Remap(object v, Dictionary<Object, Object> map, int depth)
-        {
-            switch (v)
-            {
-                case null:
-                case string _:
-                case ValueType _:
-                    return v;
-                case Object o:
-                    return map.TryGetValue(o, out var m) ? m : o;
-                case Events.UnityEventBase _:
-                    return Activator.CreateInstance(v.GetType());
-                case Array a:
-                    var copy = (Array)a.Clone();
-                    for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map, depth), i);
-                    return copy;
-                case IList list when v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>):
-                    var l = (IList)Activator.CreateInstance(v.GetType());
-                    foreach (var x in list) l.Add(Remap(x, map, depth));
-                    return l;
-            }
-            if (depth > 10 || !Serializable(v.GetType())) return v;
-            var n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(v.GetType());
-            CopyFields(v, n, map, depth + 1);
-            return n;
-        }
+        static bool Serializable(Type t) => t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t);
 
         /// <summary>Puts a finished clone into the scene and runs its Awake/OnEnable.</summary>
         internal static void Activate(GameObject root)
@@ -500,20 +424,15 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time => (float)EngineHost.s_time;
         /// <summary>The frame's delta, or fixedDeltaTime inside FixedUpdate and physics.</summary>
         public static float deltaTime => EngineHost.s_inFixed ? fixedDeltaTime : EngineHost.s_dt;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime => 0.02f;
         /// <summary>Engine time since start (the host's frames, not the wall clock).</summary>
         public static float realtimeSinceStartup => (float)EngineHost.s_time;
-        public static int frameCount => EngineHost.s_frame;
     }
 
     public enum RuntimePlatform
     {
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13,
@@ -528,7 +447,6 @@ namespace UnityEngine
         public static RuntimePlatform platform => EngineHost.Platform;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static string identifier => EngineHost.Identifier;
-        public static string version => EngineHost.Version;
 
         public static string persistentDataPath => Directory.CreateDirectory(EngineHost.PersistentDataPath).FullName;
 
@@ -541,7 +459,6 @@ namespace UnityEngine
     public enum LogType
     {
         Error = 0,
-        Assert = 1,
         Warning = 2,
         Log = 3,
         Exception = 4,
@@ -570,7 +487,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
     }
 
@@ -602,11 +518,5 @@ namespace UnityEngine
 
     public enum QualityLevel
     {
-        Fastest,
-        Fast,
-        Simple,
-        Good,
-        Beautiful,
-        Fantastic,
     }
 }

@@ -40,8 +40,6 @@ namespace UnityEngine
         public static string ToJson(object obj, bool prettyPrint = false)
             => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_settings);
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
         public static object FromJson(string json, Type type)
             => string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, s_settings);
     }

@@ -31,12 +31,11 @@ namespace UnityEngine
         public static implicit operator bool(Object exists) => !Same(exists, null);
         public override bool Equals(object other) => other is Object o ? Same(this, o) : other == null && _destroyed;
         public override int GetHashCode() => _id;
-        public override string ToString() => _destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
-        /// <summary>Destroys at the end of the frame, or after <paramref name="t"/> seconds.</summary>
-        public static void Destroy(Object obj, float t = 0f)
+        /// <summary>Destroys at the end of the frame.</summary>
+        public static void Destroy(Object obj)
         {
-            if (obj) EngineHost.DestroyLater(obj, t);
+            if (obj) EngineHost.DestroyLater(obj);
         }
 
         public static void DestroyImmediate(Object obj)
@@ -46,7 +45,6 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { }
 
-        public static Object Instantiate(Object original) => Clone(original, null, false, default, default);
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, default, default);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, default, default);
 
@@ -56,29 +54,25 @@ namespace UnityEngine
         static Object Clone(Object original, Transform parent, bool pose, Vector3 position, Quaternion rotation)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            var go = original as GameObject ?? (original as Component)?.gameObject;
+            var go = original as GameObject;
             if ((object)go == null)
             {
-                var copy = original.CloneAsset();
+                var copy = (Object)original.MemberwiseClone();
                 copy._id = ++s_nextId;
                 copy._name = original.name + "(Clone)";
                 return copy;
             }
-            var map = new Dictionary<Object, Object>();
-            var clone = EngineHost.CloneTree(go, map, parent, pose, position, rotation);
+            var clone = EngineHost.CloneTree(go, parent, pose, position, rotation);
             clone.name = go.name + "(Clone)";
             EngineHost.Activate(clone);
-            return map[original];
+            return clone;
         }
-
-        internal virtual Object CloneAsset() => (Object)MemberwiseClone();
 
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (var go in EngineHost.SceneObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                if (go is T t) return t;
                 foreach (var c in go._components) if (c is T ct && !c._destroyed) return ct;
             }
             return null;
@@ -87,21 +81,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public Type m_Type0, m_Type1, m_Type2;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
 
     public class YieldInstruction { }
 
@@ -112,20 +91,11 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitUntil : YieldInstruction
-    {
-        internal readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-    }
-
     /// <summary>A running coroutine: a stack of iterators, the innermost on top.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour Owner;
         internal readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
-        internal object Wait;
         internal double Until;
         internal int Frame;
         internal bool Done;

@@ -10,13 +10,10 @@ namespace UnityEngine
     {
         Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5,
     }
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
 
         public Rigidbody attachedRigidbody
@@ -32,27 +29,21 @@ namespace UnityEngine
             }
         }
 
-        internal Vector3 Center => transform.TransformPoint(LocalCenter);
-        internal virtual Vector3 LocalCenter => Vector3.zero;
-        /// <summary>Half size of the world box (rotation ignored); a sphere reports its radius.</summary>
+        internal Vector3 Center => transform.position;
+        /// <summary>Half size of the world box (rotation ignored).</summary>
         internal virtual Vector3 Extents => Vector3.zero;
-        internal virtual bool IsSphere => false;
 
         internal static Vector3 Abs(Vector3 v) => new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
 
         /// <summary>Distance from a point to the collider's volume (0 inside).</summary>
         internal float DistanceTo(Vector3 p)
         {
-            var d = p - Center;
-            if (IsSphere) return Math.Max(0, d.magnitude - Extents.x);
-            var e = Extents;
-            return new Vector3(Math.Max(0, Math.Abs(d.x) - e.x), Math.Max(0, Math.Abs(d.y) - e.y), Math.Max(0, Math.Abs(d.z) - e.z)).magnitude;
+            Vector3 d = Abs(p - Center), e = Extents;
+            return new Vector3(Math.Max(0, d.x - e.x), Math.Max(0, d.y - e.y), Math.Max(0, d.z - e.z)).magnitude;
         }
 
         internal bool Overlaps(Collider o)
         {
-            if (IsSphere) return o.DistanceTo(Center) <= Extents.x;
-            if (o.IsSphere) return DistanceTo(o.Center) <= o.Extents.x;
             Vector3 d = Abs(Center - o.Center), e = Extents + o.Extents;
             return d.x <= e.x && d.y <= e.y && d.z <= e.z;
         }
@@ -60,28 +51,8 @@ namespace UnityEngine
 
     public sealed class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
-        internal override Vector3 LocalCenter => center;
         internal override Vector3 Extents => Abs(Vector3.Scale(size, transform.lossyScale)) * 0.5f;
-    }
-
-    public sealed class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        internal override Vector3 LocalCenter => center;
-        internal override bool IsSphere => true;
-
-        internal override Vector3 Extents
-        {
-            get
-            {
-                var s = Abs(transform.lossyScale);
-                var r = radius * Math.Max(s.x, Math.Max(s.y, s.z));
-                return new Vector3(r, r, r);
-            }
-        }
     }
 
     public sealed class Rigidbody : Component
@@ -89,18 +60,11 @@ namespace UnityEngine
         public float mass { get; set; } = 1;
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            if (!isKinematic) velocity += Change(force, mode);
-        }
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += Change(force, mode);
 
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
-        {
-            if (!isKinematic) angularVelocity += Change(torque, mode);
-        }
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => angularVelocity += Change(torque, mode);
 
         /// <summary>Pushes away from the point, scaled down linearly to zero at the radius; the point is lowered by upwardsModifier.</summary>
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0, ForceMode mode = ForceMode.Force)
@@ -112,16 +76,8 @@ namespace UnityEngine
             AddForce(dir * explosionForce * (explosionRadius > 0 ? 1 - dist / explosionRadius : 1), mode);
         }
 
-        Vector3 Change(Vector3 v, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Impulse: return v / mass;
-                case ForceMode.VelocityChange: return v;
-                case ForceMode.Acceleration: return v * Time.fixedDeltaTime;
-                default: return v / mass * Time.fixedDeltaTime;
-            }
-        }
+        /// <summary>An impulse changes the velocity at once; a force acts over one fixed step.</summary>
+        Vector3 Change(Vector3 v, ForceMode mode) => mode == ForceMode.Impulse ? v / mass : v / mass * Time.fixedDeltaTime;
     }
 
     /// <summary>What a script's OnCollisionEnter/Stay/Exit gets about the other object.</summary>
@@ -129,36 +85,29 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform => collider.attachedRigidbody?.transform ?? collider.transform;
-        public GameObject gameObject => transform.gameObject;
     }
 
     public static class Physics
     {
+        static readonly Vector3 s_gravity = new Vector3(0, -9.81f, 0);
         static HashSet<(Collider, Collider)> s_contacts = new HashSet<(Collider, Collider)>();
 
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
-
-        /// <summary>Every enabled collider on an active object whose volume is within radius of the position.</summary>
+        /// <summary>Every collider on an active object whose volume is within radius of the position.</summary>
         public static Collider[] OverlapSphere(Vector3 position, float radius)
             => Colliders().Where(c => c.DistanceTo(position) <= radius).ToArray();
 
-        static Collider[] Colliders() => EngineHost.SceneComponents().OfType<Collider>().Where(c => c.enabled).ToArray();
+        static Collider[] Colliders() => EngineHost.SceneComponents().OfType<Collider>().ToArray();
 
-        internal static void Clear()
-        {
-            s_contacts.Clear();
-            gravity = new Vector3(0, -9.81f, 0);
-        }
+        internal static void Clear() => s_contacts.Clear();
 
         internal static void Step(float dt)
         {
             foreach (var rb in EngineHost.SceneComponents().OfType<Rigidbody>())
             {
-                if (rb.isKinematic) continue;
-                if (rb.useGravity) rb.velocity += gravity * dt;
+                if (rb.useGravity) rb.velocity += s_gravity * dt;
                 rb.transform.position += rb.velocity * dt;
                 var w = rb.angularVelocity * (dt * Mathf.Rad2Deg);
-                if (w != Vector3.zero) rb.transform.rotation = Quaternion.Euler(w) * rb.transform.rotation;
+                if (w.magnitude > 0) rb.transform.rotation = Quaternion.Euler(w) * rb.transform.rotation;
             }
             var all = Colliders();
             var now = new HashSet<(Collider, Collider)>();

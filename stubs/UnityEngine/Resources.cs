@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's Resources: assets are files under EngineHost.ResourcesPath (src/Resources copied
 // next to the binaries). Prefabs are "<path>.prefab.json" (format in README); art and sound are empty placeholder files.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -16,19 +15,15 @@ namespace UnityEngine
 
         static readonly (string ext, Type type)[] s_kinds =
         {
-            (".prefab.json", typeof(GameObject)), (".json", typeof(TextAsset)), (".txt", typeof(TextAsset)), (".bytes", typeof(TextAsset)),
-            (".mat", typeof(Material)), (".png", typeof(Texture2D)), (".png", typeof(Sprite)), (".renderTexture", typeof(RenderTexture)),
-            (".wav", typeof(AudioClip)), (".ogg", typeof(AudioClip)), (".mp3", typeof(AudioClip)),
+            (".prefab.json", typeof(GameObject)), (".json", typeof(TextAsset)), (".bytes", typeof(TextAsset)),
+            (".mat", typeof(Material)), (".png", typeof(Sprite)), (".renderTexture", typeof(RenderTexture)), (".wav", typeof(AudioClip)),
         };
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
         /// <summary>The asset at the path (no extension) of the given type, or null. A prefab is returned as a template outside the scene.</summary>
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (typeof(Component).IsAssignableFrom(systemTypeInstance))
-                return ((GameObject)Load(path, typeof(GameObject)))?.GetComponent(systemTypeInstance);
             foreach (var (ext, type) in s_kinds)
             {
                 if (!systemTypeInstance.IsAssignableFrom(type)) continue;
@@ -45,19 +40,10 @@ namespace UnityEngine
 
         internal static void ClearCache() => s_cache.Clear();
 
-        /// <summary>Case-insensitive lookup, as Unity's asset database is.</summary>
         static string FindFile(string relative)
         {
-            var dir = EngineHost.ResourcesPath;
-            foreach (var part in relative.Split('/', '\\'))
-            {
-                if (!Directory.Exists(dir)) return null;
-                var p = Path.Combine(dir, part);
-                dir = File.Exists(p) || Directory.Exists(p) ? p
-                    : Directory.EnumerateFileSystemEntries(dir).FirstOrDefault(e => string.Equals(Path.GetFileName(e), part, StringComparison.OrdinalIgnoreCase));
-                if (dir == null) return null;
-            }
-            return File.Exists(dir) ? dir : null;
+            var file = Path.Combine(EngineHost.ResourcesPath, relative);
+            return File.Exists(file) ? file : null;
         }
 
         static Object Create(string file, Type type)
@@ -66,14 +52,13 @@ namespace UnityEngine
             if (type == typeof(GameObject)) return PrefabLoader.Build(System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'), file);
             if (type == typeof(TextAsset)) return new TextAsset(bytes);
             if (type == typeof(Material)) return new Material();
-            if (type == typeof(RenderTexture)) return new RenderTexture(256, 256, 24);
+            if (type == typeof(RenderTexture)) return new RenderTexture(256, 256);
             // Sound is not decoded: every clip, placeholder or not, lasts 1 s.
             if (type == typeof(AudioClip)) return new AudioClip { length = 1 };
             // PNG header: width and height are big-endian at bytes 16 and 20 (0 x 0 for an empty placeholder).
             int Be(int at) => bytes.Length >= at + 4 ? bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3] : 0;
             var tex = new Texture2D(Be(16), Be(20)) { name = Path.GetFileNameWithoutExtension(file) };
-            if (type == typeof(Texture2D)) return tex;
-            return new Sprite { texture = tex, rect = new Rect(0, 0, tex.width, tex.height) };
+            return new Sprite { texture = tex };
         }
     }
 
@@ -108,15 +93,9 @@ namespace UnityEngine
             var t = go.transform;
             if (parent != null) t.SetParent(parent, false);
             if (n["position"] != null) t._localPosition = (Vector3)Value(n["position"], typeof(Vector3), null);
-            if (n["rotation"] != null) t._localRotation = Quaternion.Euler((Vector3)Value(n["rotation"], typeof(Vector3), null));
-            if (n["scale"] != null) t._localScale = (Vector3)Value(n["scale"], typeof(Vector3), null);
-            var listed = new HashSet<Component>();
             foreach (JObject c in n["components"] ?? new JArray())
             {
-                // A component that AddComponent already added for a [RequireComponent] is used, not added twice.
-                var type = FindType((string)c["type"]);
-                var comp = type == typeof(Transform) ? t : go._components.FirstOrDefault(x => x.GetType() == type && !listed.Contains(x)) ?? go.AddComponent(type);
-                listed.Add(comp);
+                var comp = go.AddComponent(FindType((string)c["type"]));
                 foreach (var p in ((JObject)c["fields"] ?? new JObject()).Properties()) fields.Add((comp, p));
             }
             foreach (JObject child in n["children"] ?? new JArray()) Node(child, go.transform, fields);
@@ -155,25 +134,7 @@ namespace UnityEngine
                 var tr = root.transform.Find(s.Substring(1)) ?? throw new InvalidDataException("no object at " + s);
                 return t == typeof(GameObject) ? tr.gameObject : (object)tr.GetComponent(t) ?? throw new InvalidDataException("no " + t.Name + " at " + s);
             }
-            if (v is JArray a)
-            {
-                float F(int i) => i < a.Count ? (float)a[i] : 0;
-                if (t == typeof(Vector2)) return new Vector2(F(0), F(1));
-                if (t == typeof(Vector3)) return new Vector3(F(0), F(1), F(2));
-                if (t == typeof(Color)) return new Color(F(0), F(1), F(2), a.Count > 3 ? F(3) : 1);
-                if (t.IsArray)
-                {
-                    var arr = Array.CreateInstance(t.GetElementType(), a.Count);
-                    for (int i = 0; i < a.Count; i++) arr.SetValue(Value(a[i], t.GetElementType(), root), i);
-                    return arr;
-                }
-                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    var list = (IList)Activator.CreateInstance(t);
-                    foreach (var x in a) list.Add(Value(x, t.GetGenericArguments()[0], root));
-                    return list;
-                }
-            }
+            if (v is JArray a && t == typeof(Vector3)) return new Vector3((float)a[0], (float)a[1], (float)a[2]);
             return v.ToObject(t);
         }
     }

@@ -9,42 +9,22 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
-    public abstract class UnityEventBase
+    public class UnityEvent<T0>
     {
-        internal readonly List<System.Delegate> m_Calls = new List<System.Delegate>();
-        public void RemoveAllListeners() => m_Calls.Clear();
-    }
+        readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
 
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_Calls.Remove(call);
-
-        public void Invoke()
-        {
-            foreach (UnityAction a in m_Calls.ToArray()) a();
-        }
-    }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
         public void AddListener(UnityAction<T0> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_Calls.Remove(call);
 
         public void Invoke(T0 arg0)
         {
-            foreach (UnityAction<T0> a in m_Calls.ToArray()) a(arg0);
+            foreach (var a in m_Calls.ToArray()) a(arg0);
         }
     }
 }
 
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData
-    {
-        public Vector2 position { get; set; }
-        public GameObject pointerPress { get; set; }
-    }
+    public class PointerEventData { }
 
     public interface IPointerClickHandler
     {
@@ -58,11 +38,7 @@ namespace UnityEngine.Serialization { }
 
 namespace UnityEngine.UI
 {
-    [RequireComponent(typeof(RectTransform))]
-    public abstract class Graphic : Behaviour
-    {
-        public virtual Color color { get; set; } = Color.white;
-    }
+    public abstract class Graphic : Behaviour { }
 
     public abstract class MaskableGraphic : Graphic { }
 
@@ -81,34 +57,9 @@ namespace UnityEngine.UI
         public Texture texture { get; set; }
     }
 
-    public class Selectable : Behaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
+    public class Selectable : Behaviour { }
 
-    /// <summary>A click runs onClick while the button is interactable.</summary>
-    public class Button : Selectable, IPointerClickHandler
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (isActiveAndEnabled && interactable) onClick.Invoke();
-        }
-    }
-
-    /// <summary>A click flips isOn while the toggle is interactable.</summary>
-    public class Toggle : Selectable, IPointerClickHandler
-    {
-        public bool isOn { get; set; }
-
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (isActiveAndEnabled && interactable) isOn = !isOn;
-        }
-    }
+    public class Button : Selectable { }
 
     /// <summary>Keeps the scroll position; setting it raises onValueChanged.</summary>
     public class ScrollRect : Behaviour
@@ -118,7 +69,7 @@ namespace UnityEngine.UI
         Vector2 _position = new Vector2(0, 1);
 
         public RectTransform content { get; set; }
-        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        public ScrollRectEvent onValueChanged { get; } = new ScrollRectEvent();
 
         public Vector2 normalizedPosition
         {

@@ -7,12 +7,7 @@ namespace UnityEngine.iOS
 {
     public enum CalendarUnit
     {
-        Year = 4,
-        Month = 8,
         Day = 16,
-        Hour = 32,
-        Minute = 64,
-        Week = 256,
     }
 
     public sealed class LocalNotification
@@ -21,7 +16,6 @@ namespace UnityEngine.iOS
         public string alertBody { get; set; }
         public int applicationIconBadgeNumber { get; set; }
         public CalendarUnit repeatInterval { get; set; }
-        public bool hasAction { get; set; } = true;
     }
 
     /// <summary>Scheduled notifications are delivered (moved to the received list) once their fire date has passed.</summary>

@@ -44,30 +44,21 @@ namespace strange.extensions.command.impl
             _injectionBinder = injectionBinder;
         }
 
+        /// <summary>
+        /// Binds the signal of type T that the injection binder gives (bound as a singleton if unbound).
+        /// </summary>
         public ICommandBinding Bind<T>()
         {
-            return Bind(typeof(T));
+            if (_injectionBinder.Find(typeof(T), null) == null)
+            {
+                _injectionBinder.Bind<T>().ToSingleton();
+            }
+            return Bind(_injectionBinder.GetInstance<T>());
         }
 
-        /// <summary>
-        /// Takes a signal, or a signal type whose instance comes from the injection binder (bound as a singleton if unbound).
-        /// </summary>
         public ICommandBinding Bind(object value)
         {
-            Type type = value as Type;
-            if (type != null)
-            {
-                if (_injectionBinder.Find(type, null) == null)
-                {
-                    _injectionBinder.Bind(type).ToSingleton();
-                }
-                value = _injectionBinder.GetInstance(type);
-            }
-            BaseSignal signal = value as BaseSignal;
-            if (signal == null)
-            {
-                throw new ArgumentException("Only a signal can be bound to commands", nameof(value));
-            }
+            BaseSignal signal = (BaseSignal)value;
             CommandBinding binding;
             if (!_bindings.TryGetValue(signal, out binding))
             {

@@ -32,6 +32,7 @@ namespace strange.extensions.context.impl
         private static readonly List<MVCSContext> s_Contexts = new List<MVCSContext>();
 
         private readonly Injector _injector = new Injector();
+        private readonly MonoBehaviour _view;
 
         /// <summary>
         /// Sets the view (injected as a GameObject named ContextKeys.CONTEXT_VIEW), registers the context and starts it.
@@ -44,25 +45,22 @@ namespace strange.extensions.context.impl
                 Injector.CrossContextBinder.Clear();
             }
             s_Contexts.Add(this);
-            ContextView = view;
+            _view = view;
             InjectionBinder = _injector;
             CommandBinder = new CommandBinder(_injector);
-            MediationBinder = new MediationBinder();
             InjectionBinder.Bind<GameObject>().ToValue(view.gameObject).ToName(ContextKeys.CONTEXT_VIEW);
             Start();
         }
 
-        public MonoBehaviour ContextView { get; private set; }
+        public IInjectionBinder InjectionBinder { get; }
 
-        public IInjectionBinder InjectionBinder { get; set; }
+        public ICommandBinder CommandBinder { get; }
 
-        public ICommandBinder CommandBinder { get; set; }
-
-        public MediationBinder MediationBinder { get; set; }
+        public MediationBinder MediationBinder { get; } = new MediationBinder();
 
         private bool IsAlive
         {
-            get { return ContextView != null; }
+            get { return _view != null; }
         }
 
         public virtual IContext Start()

@@ -9,10 +9,7 @@ namespace strange.extensions.injector.api
     public interface IInjectionBinder
     {
         IInjectionBinding Bind<T>();
-        IInjectionBinding Bind(Type type);
         T GetInstance<T>();
-        object GetInstance(Type type);
-        object Inject(object target);
     }
 
     public interface IInjectionBinding
@@ -36,46 +33,31 @@ namespace strange.extensions.injector.impl
 
         private readonly Dictionary<(Type, object), InjectionBinding> _bindings = new Dictionary<(Type, object), InjectionBinding>();
 
-        public IInjectionBinding Bind<T>()
-        {
-            return Bind(typeof(T));
-        }
-
         /// <summary>
         /// A new binding replaces the one with the same type and name.
         /// </summary>
-        public IInjectionBinding Bind(Type type)
+        public IInjectionBinding Bind<T>()
         {
-            InjectionBinding binding = new InjectionBinding(this, type);
+            InjectionBinding binding = new InjectionBinding(this, typeof(T));
             Add(binding);
             return binding;
         }
 
         public T GetInstance<T>()
         {
-            return (T)GetInstance(typeof(T));
-        }
-
-        public object GetInstance(Type type)
-        {
-            InjectionBinding binding = Find(type, null);
+            InjectionBinding binding = Find(typeof(T), null);
             if (binding == null)
             {
-                throw new InvalidOperationException("No injection binding for " + type);
+                throw new InvalidOperationException("No injection binding for " + typeof(T));
             }
-            return binding.GetValue(this);
-        }
-
-        public object Inject(object target)
-        {
-            return Inject(target, null);
+            return (T)binding.GetValue(this);
         }
 
         /// <summary>
         /// Sets the [Inject] properties (an unbound one stays unset), then calls the [PostConstruct] methods.
         /// Values in <paramref name="extras"/> win over bindings for unnamed properties of their exact type.
         /// </summary>
-        internal object Inject(object target, IDictionary<Type, object> extras)
+        internal object Inject(object target, IDictionary<Type, object> extras = null)
         {
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             for (Type type = target.GetType(); type != null; type = type.BaseType)

@@ -18,12 +18,6 @@ namespace Game.Tests
 
         private static BrickCube[] Cubes => BrickRoot.Instance.GetComponentsInChildren<BrickCube>();
 
-        private static void StartGame()
-        {
-            TestScene.Start();
-            Singleton<BrickModel>.Instance.SelectBall = 0;
-        }
-
         private static BrickCube Spawn(float x, int level = 0, bool isStatic = true)
         {
             BrickCube cube = RInstancePrefabLoader.Load(PathUtils.BrickPrefabResourcePath + "BrickCube", true, BrickRoot.Instance.transform)
@@ -36,38 +30,46 @@ namespace Game.Tests
             return cube;
         }
 
-        [Theory]
-        [InlineData(1, "2"), InlineData(2, "4"), InlineData(3, "8"), InlineData(11, "2048"), InlineData(12, "4096"),
-         InlineData(13, "8k"), InlineData(22, "4096k"), InlineData(23, "8m")]
-        public void SetCube_LabelColourMassScaleAndSkin(int number, string label)
+        [Fact]
+        public void SetCube_LabelColourMassScaleAndSkin()
         {
-            StartGame();
+            TestScene.Start();
             BrickCube cube = Spawn(0);
-            cube.SetCube(Manager, 3, number, true);
+            var labels = new[] { (1, "2"), (2, "4"), (3, "8"), (11, "2048"), (12, "4096"), (13, "8k"), (22, "4096k"), (23, "8m") };
+            foreach (var (number, label) in labels)
+            {
+                cube.SetCube(Manager, 3, number, true);
+                Assert.All(cube.GetComponentsInChildren<TextMeshPro>(), text => Assert.Equal(label, text.text));
+            }
 
-            Assert.All(cube.GetComponentsInChildren<TextMeshPro>(), text => Assert.Equal(label, text.text));
+            // Number 23: colour and skin of (23 - 2) % 10; number 1 has its own.
             Color[] colours = (Color[])typeof(BrickCube).GetField("cubeColors", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cube);
-            Assert.Equal(number == 1 ? new Color(1f, 0.41f, 0.41f) : colours[(number - 2) % 10], cube.color);
+            Assert.Equal(colours[1], cube.color);
+            Assert.Equal("BrickCube1", cube.Box.GetComponent<MeshRenderer>().sharedMaterial.name);
             Assert.Equal(0.1f * 1.4f, cube.GetComponent<Rigidbody>().mass, 5);
             Assert.Equal(Vector3.one * 1.4f, cube.Box.localScale);
-            Assert.Equal("BrickCube" + (number == 1 ? 10 : (number - 2) % 10), cube.Box.GetComponent<MeshRenderer>().sharedMaterial.name);
+            cube.SetCube(Manager, 3, 1, true);
+            Assert.Equal(new Color(1f, 0.41f, 0.41f), cube.color);
+            Assert.Equal("BrickCube10", cube.Box.GetComponent<MeshRenderer>().sharedMaterial.name);
         }
 
         [Fact]
         public void SelectBall_IsTheSavedRolesSkin()
         {
-            StartGame();
+            string dataPath = TestScene.NewDataPath();
+            CommonTests.StartManagers(dataPath);
+            ManagerMediator.GameRecord.RoleId = 1;
             ManagerMediator.GameRecord.Role.SelectBall = 4;
-            Singleton<BrickModel>.Instance.OnLoadData();
-            ManagerMediator.GameRecord.Role.SelectBall = 0;
+            ManagerMediator.GameRecord.SaveRole();
 
+            TestScene.Start(dataPath: dataPath);
             Assert.Equal(4, Singleton<BrickModel>.Instance.SelectBall);
         }
 
         [Fact]
         public void CubeTogether_SameLevelsMergeOnceIntoTheNextLevel()
         {
-            StartGame();
+            TestScene.Start();
             Spawn(0, 2);
             Spawn(0.5f, 2);
             // Five physics steps in one frame: both cubes still overlap in each of them.
@@ -85,7 +87,7 @@ namespace Game.Tests
         [Fact]
         public void CubeTogether_DifferentLevelsStayAndAWildcardMergesWithAny()
         {
-            StartGame();
+            TestScene.Start();
             Spawn(0, 2);
             Spawn(0.5f, 3);
             EngineHost.RunFrames(5);
@@ -101,7 +103,7 @@ namespace Game.Tests
         [Fact]
         public void Hammer_BlastsNeighboursWithin6UnitsAndRemovesItself()
         {
-            StartGame();
+            TestScene.Start();
             BrickCube touching = Spawn(0.5f, 2);
             BrickCube near = Spawn(4, 4);
             BrickCube far = Spawn(20, 4);
@@ -120,7 +122,7 @@ namespace Game.Tests
         [Fact]
         public void Hammer_ThatNeverExplodedGoesAfter08Seconds()
         {
-            StartGame();
+            TestScene.Start();
             BrickCube hammer = Spawn(0);
             hammer.SetHammerCube(Manager);
             hammer.StartCoroutine(hammer.DestoryHammer());
@@ -133,7 +135,7 @@ namespace Game.Tests
         [Fact]
         public void BrickDestroy_RemovesTheCubeThatLeavesTheField()
         {
-            StartGame();
+            TestScene.Start();
             GameObject field = new GameObject("Field");
             field.AddComponent<BoxCollider>().isTrigger = true;
             field.GetComponent<BoxCollider>().size = new Vector3(10, 10, 10);
@@ -151,7 +153,7 @@ namespace Game.Tests
         [Fact]
         public void RedPacketCube_LoadsItsPrefabUnderItself()
         {
-            StartGame();
+            TestScene.Start();
             BrickCube cube = Spawn(0);
             cube.SetRedPacketCube(Manager);
 
@@ -163,7 +165,7 @@ namespace Game.Tests
         [Fact]
         public void Collision_PlaysTheBrickCollisionSound()
         {
-            StartGame();
+            TestScene.Start();
             ManagerMediator.GameRecord.System.IsSoundEffectOn = true;
             Spawn(5, 1);
             Spawn(5.5f, 2);

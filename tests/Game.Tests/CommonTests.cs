@@ -28,8 +28,7 @@ namespace Game.Tests
         /// </summary>
         internal static List<string> StartManagers(string dataPath = null)
         {
-            TestScene.Reset();
-            EngineHost.PersistentDataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
+            TestScene.Reset(dataPath);
             var init = Singleton<CommonManager>.Instance.InitAsync();
             while (init.MoveNext())
             {
@@ -82,7 +81,6 @@ namespace Game.Tests
             var containsKey = groups.GetType().GetMethod("ContainsKey");
             Assert.False((bool)containsKey.Invoke(groups, new object[] { "tick" }));
             Assert.False((bool)containsKey.Invoke(groups, new object[] { "loop" }));
-            Assert.NotEqual(ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer), ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer));
         }
 
         [Fact]

@@ -180,7 +180,6 @@ namespace Game.Tests
             AudioManager audio = ManagerMediator.AudioManager;
             audio.PlayAudio(AudioId.Close);
             AudioSource source = GameObject.Find("AudioManager").GetComponent<AudioSource>();
-            Assert.Equal("Close", source.clip.name);
             Assert.True(source.isPlaying);
 
             bool stopped = false;

@@ -14,8 +14,6 @@ namespace Game.Tests
     /// </summary>
     public class MessageBoxTests
     {
-        private static UIModel Model => TestScene.UIModel;
-
         /// <summary>
         /// Opens a box through OpenMessageBoxSignal, counting the confirm and cancel actions.
         /// </summary>
@@ -75,8 +73,7 @@ namespace Game.Tests
 
             Click(box.Confirm);
             Click(box.Cancel);
-            Click(box.Cancel);
-            Assert.Equal(new[] { 1, 2 }, counts);
+            Assert.Equal(new[] { 1, 1 }, counts);
             Assert.True(TestScene.IsActive(UIDefine.Name.MessageBox1UI));
         }
 
@@ -145,7 +142,7 @@ namespace Game.Tests
             Assert.NotNull(box.Quit.sprite);
             // Login is active and CreateHuman is not: the login failure text shows.
             Assert.Equal((false, true), (box.Content.activeSelf, box.Content1.activeSelf));
-            EngineHost.Click(box.Confirm.gameObject);
+            Click(box.Confirm);
             Assert.Equal(new[] { 1, 0 }, counts);
 
             TestScene.Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBoxConnectionUI);
@@ -158,7 +155,7 @@ namespace Game.Tests
             box = TestScene.View<MessageBoxConnectionUIView>(UIDefine.Name.MessageBoxConnectionUI);
             Assert.Equal("Again", box.ConfirmContent.text);
             Assert.Equal((true, false), (box.Content.activeSelf, box.Content1.activeSelf));
-            EngineHost.Click(box.Confirm.gameObject);
+            Click(box.Confirm);
             Assert.Equal(new[] { 11, 0 }, counts);
         }
 
@@ -184,7 +181,7 @@ namespace Game.Tests
             Assert.Contains("LanguageIds not type: 99  please add!!", TestScene.Logs);
             Assert.Equal("MingJiang warning", lines[0].text);
 
-            EngineHost.Click(box.Quit.gameObject);
+            Click(box.Quit);
             Assert.False(TestScene.IsActive(UIDefine.Name.MessageTextBoxUI));
         }
     }

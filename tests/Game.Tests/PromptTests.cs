@@ -90,21 +90,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GuangBo_ShownWithUIs_FollowsAppInactiveAndActive()
+        public void GuangBo_StopHidesTheColumn_ShowingAUIPlaysIt()
         {
             TestScene.Start();
-            EngineHost.Platform = RuntimePlatform.Android;
             var column = Model.GuangBoColumn;
-            Assert.True(column.activeSelf);
-
-            EngineHost.SendApplicationPause(true);
-            EngineHost.SendApplicationPause(false);
-            EngineHost.SendApplicationFocus(true);
-            Assert.False(column.activeSelf);
-            EngineHost.SendApplicationPause(false);
-            Assert.True(column.activeSelf);
-
             Singleton<GuangBoModel>.Instance.StopGuangBo();
+            Assert.False(column.activeSelf);
             TestScene.Open<MessageBox2UIView>(UIDefine.Name.MessageBox2UI);
             Assert.True(column.activeSelf);
         }

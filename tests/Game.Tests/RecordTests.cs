@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using com.bribevex;
 using com.bribevex.Common;
@@ -14,12 +13,10 @@ namespace Game.Tests
     /// </summary>
     public class RecordTests
     {
-        private static string NewDataPath() => Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
-
         [Fact]
         public void Records_AreReadBackByTheNextRun()
         {
-            string dataPath = NewDataPath();
+            string dataPath = TestScene.NewDataPath();
             CommonTests.StartManagers(dataPath);
             var record = ManagerMediator.GameRecord;
             record.SaveAccoundInfo("player1", "secret", "channel7", new SDKData { UserId = "u1", Token = "t1" });
@@ -51,13 +48,13 @@ namespace Game.Tests
         [Fact]
         public void Start_LoadsRoleOneIntoTheOneGameRecord()
         {
-            TestScene.Reset();
-            CommonTests.StartManagers(EngineHost.PersistentDataPath);
+            string dataPath = TestScene.NewDataPath();
+            CommonTests.StartManagers(dataPath);
             ManagerMediator.GameRecord.RoleId = 1;
             ManagerMediator.GameRecord.Role.Gold = 77;
             ManagerMediator.GameRecord.SaveRole();
 
-            TestScene.Start();
+            TestScene.Start(dataPath: dataPath);
             Assert.Equal(1, ManagerMediator.GameRecord.RoleId);
             Assert.Equal(77, ManagerMediator.GameRecord.Role.Gold);
         }
@@ -65,7 +62,7 @@ namespace Game.Tests
         [Fact]
         public void ServerIds_KeepTheNewestTwelveAndLastServerFallsBackToTheList()
         {
-            CommonTests.StartManagers(NewDataPath());
+            CommonTests.StartManagers();
             var system = ManagerMediator.GameRecord.System;
             Assert.Equal(1, system.LastServerId);
             system.SetServerIds(99);
@@ -87,7 +84,7 @@ namespace Game.Tests
         [Fact]
         public void PlayerPrefsSystem_ValueListsSurviveARestart()
         {
-            string dataPath = NewDataPath();
+            string dataPath = TestScene.NewDataPath();
             CommonTests.StartManagers(dataPath);
             var prefs = Singleton<PlayerPrefsSystem>.Instance;
             prefs.SetValueList("ints", new[] { 1, 2, 3 });
@@ -104,7 +101,7 @@ namespace Game.Tests
         [Fact]
         public void SaveRole_BeforeARoleIdLogsAndSavesNothing()
         {
-            var log = CommonTests.StartManagers(NewDataPath());
+            var log = CommonTests.StartManagers();
             ManagerMediator.GameRecord.SaveRole();
             Assert.Contains("Log:SaveRole _roleId is invalid!（可能调用时机太早）", log);
             Assert.False(PlayerPrefs.HasKey("-1"));

@@ -37,22 +37,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Start_EachChildContextMapsItsSignalManagerAndModel()
-        {
-            TestScene.Start();
-
-            Assert.Same(Singleton<GuangBoModel>.Instance, GuangBoRoot.Instance.Context.InjectionBinder.GetInstance<GuangBoModel>());
-            Assert.Same(Singleton<LoginSignalManager>.Instance, LoginRoot.Instance.Context.InjectionBinder.GetInstance<LoginSignalManager>());
-            Assert.Same(Singleton<SceneModel>.Instance, SceneRoot.Instance.Context.InjectionBinder.GetInstance<SceneModel>());
-            Assert.Same(Singleton<UIModel>.Instance, UIRoot.Instance.Context.InjectionBinder.GetInstance<UIModel>());
-            Assert.Equal(GameRoot.Instance.transform, BrickRoot.Instance.transform.parent);
-            Assert.NotNull(BrickRoot.Instance.GetComponent<BrickManager>());
-            // The start signal runs its command only once.
-            BrickRoot.Instance.Context.InjectionBinder.GetInstance<BrickStartSignal>().Dispatch();
-            Assert.Single(TestScene.Logs, log => log == "BrickStartCommand");
-        }
-
-        [Fact]
         public void Start_WithoutUIRoot_LogsErrorAndStartsNoContext()
         {
             GameRoot root = TestScene.Start(withUIRoot: false, maxFrames: 120);

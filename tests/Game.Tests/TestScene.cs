@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using com.bribevex.Common;
@@ -26,11 +27,21 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Clears the engine and the statics the game keeps between runs (singletons, context models, the quit flag).
+        /// A data folder of its own, so that no test reads records another one saved.
         /// </summary>
-        public static void Reset()
+        public static string NewDataPath()
+        {
+            return Path.Combine(Path.GetTempPath(), "GameTests", Guid.NewGuid().ToString("N"));
+        }
+
+        /// <summary>
+        /// Clears the engine and the statics the game keeps between runs (singletons, context models, the quit flag);
+        /// the records are read from dataPath, a new folder by default.
+        /// </summary>
+        public static void Reset(string dataPath = null)
         {
             EngineHost.Reset();
+            EngineHost.PersistentDataPath = dataPath ?? NewDataPath();
             Logs.Clear();
             foreach (Type type in typeof(GameRoot).Assembly.GetTypes())
             {
@@ -47,9 +58,9 @@ namespace Game.Tests
         /// <summary>
         /// Resets, builds the scene as the example does and runs frames until Login is active (or the frames run out).
         /// </summary>
-        public static GameRoot Start(bool withUIRoot = true, int maxFrames = 600)
+        public static GameRoot Start(bool withUIRoot = true, int maxFrames = 600, string dataPath = null)
         {
-            Reset();
+            Reset(dataPath);
             if (withUIRoot)
             {
                 Object.Instantiate(Resources.Load<GameObject>("UI/UIRoot")).name = "UIRoot";

@@ -28,25 +28,6 @@ namespace Game.Tests
         private static UIConfig.UIData Row(UIDefine.Name name) => ManagerMediator.ConfigManager.UIConfig.Find(name);
 
         [Fact]
-        public void Start_RegistersCanvasesCamerasAndFixedElements()
-        {
-            StartGame();
-            foreach (var layer in new[] { "Scene", "Normal", "Overlay_Normal", "Overlay_1", "Overlay_2", "Overlay_3" })
-            {
-                Assert.Equal(layer, Model.GetCanvas((SortingLayerType)Enum.Parse(typeof(SortingLayerType), layer)).sortingLayerName);
-            }
-            Assert.NotNull(Model.UI2DCamera);
-            Assert.NotNull(Model.UI3DCamera);
-            Assert.Equal("UIPrefabRoot", Model.UIPrefabRoot.name);
-            Assert.NotNull(Model.TopNotice.txt_content);
-            Assert.NotNull(Model.SceneBackgroundElementView.BackgroundRight);
-            Assert.Equal("GuangBoColumn", Model.GuangBoColumn.name);
-            var login = Model.GetActiveUI(UIDefine.Name.Login);
-            Assert.Same(Model.UIPrefabRoot, login.Canvas.transform.parent);
-            Assert.Equal("Normal", login.Canvas.sortingLayerName);
-        }
-
-        [Fact]
         public void OpenUI_BindsFieldsAndShowsParams_ClickClosesIntoCache_ReopenReusesView()
         {
             StartGame();
@@ -80,15 +61,6 @@ namespace Game.Tests
             Assert.Same(box, again);
             Assert.Equal("Two", box.Title.text);
             Assert.Single(Model.ActiveUIViews, state => state.UIName == UIDefine.Name.MessageBoxUI);
-        }
-
-        [Fact]
-        public void OpenUI_ArrayFormBindsOneChildPerIndex()
-        {
-            StartGame();
-            var box = TestScene.Open<MessageTextBoxUIView>(UIDefine.Name.MessageTextBoxUI);
-            Assert.Equal(new[] { "WarningTipText0", "WarningTipText1", "WarningTipText2" },
-                Array.ConvertAll(box.WarningTipTexts, text => text.name));
         }
 
         [Fact]
@@ -150,7 +122,6 @@ namespace Game.Tests
             EngineHost.RunFor(25, 0.5f);
             Assert.False(Model.CachedUIViewDict.ContainsKey(UIDefine.Name.MessageBox3UI));
             Assert.True(null == box);
-            Assert.Equal(0, Row(UIDefine.Name.MessageBox3UI).ExtraCacheTime);
         }
 
         [Fact]

@@ -19,10 +19,6 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            if (null == Param)
-            {
-                return;
-            }
             SignalManager.ShowPromptSignal.Dispatch(
                 string.Format(LanguageManager.ToContent(PromptLanguageId), Param.AddExp));
         }

@@ -9,10 +9,7 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            if (null != ActorController)
-            {
-                ActorController.Hide();
-            }
+            ActorController.Hide();
         }
     }
 }

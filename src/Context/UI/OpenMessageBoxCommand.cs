@@ -12,7 +12,7 @@ namespace com.bribevex.Context.UI
         /// </summary>
         public class CommandParam
         {
-            public UIDefine.Name UIName = UIDefine.Name.MessageBox2UI;
+            public UIDefine.Name UIName;
             public string TitleString;
             public string ContentString1;
             public string WarningContentString;

@@ -36,37 +36,30 @@ namespace com.bribevex.Context.UI
         public override void Execute()
         {
             var uiLoadState = Model.GetActiveUILoadState(Param.UIName);
-            if (null != uiLoadState && null != uiLoadState.UIView)
+            if (null != uiLoadState)
             {
                 uiLoadState.UIView.Show(true, Param.ShowParams, Param.IsBackOpen);
                 return;
             }
 
-            var param = Param;
-            var model = Model;
-            model.OpenUIStartTime = ManagerMediator.SystemTimeManager.ServerTime;
-            ContextEntranceUtils.StaticStartCoroutine(model.CreateUIView(param.UIName, state => Open(model, state, param)));
+            Model.OpenUIStartTime = ManagerMediator.SystemTimeManager.ServerTime;
+            ContextEntranceUtils.StaticStartCoroutine(Model.CreateUIView(Param.UIName, Open));
         }
 
-        private static void Open(UIModel model, UILoadState uiLoadState, CommandParam param)
+        private void Open(UILoadState uiLoadState)
         {
             // A FullScreen UI replaces the FullScreen UI under it, which is remembered for going back.
             if (UIDefine.OpenType.FullScreen == uiLoadState.UIData.Type)
             {
-                var former = model.ActiveUIViews.FindLast(state => UIDefine.OpenType.FullScreen == state.UIData.Type);
-                if (null != former)
+                var former = Model.ActiveUIViews.FindLast(state => UIDefine.OpenType.FullScreen == state.UIData.Type);
+                if (null != former && CloseUI(former.UIName))
                 {
-                    model.ActiveUIViews.Remove(former);
-                    model.FullScreenUINames.Add(former.UIName);
-                    if (null != former.UIView)
-                    {
-                        former.UIView.Hide();
-                    }
+                    Model.FullScreenUINames.Add(former.UIName);
                 }
             }
 
-            model.ActiveUIViews.Add(uiLoadState);
-            uiLoadState.UIView.Show(true, param.ShowParams, param.IsBackOpen);
+            Model.ActiveUIViews.Add(uiLoadState);
+            uiLoadState.UIView.Show(true, Param.ShowParams, Param.IsBackOpen);
         }
     }
 }

@@ -12,11 +12,6 @@ namespace com.bribevex.Context.UI
         {
             foreach (var uiLoadState in Model.ActiveUIViews)
             {
-                if (null == uiLoadState.UIView)
-                {
-                    continue;
-                }
-
                 uiLoadState.UIView.IsVisible = IsShow;
                 uiLoadState.UIView.IsBlocksRaycasts = IsShow;
             }

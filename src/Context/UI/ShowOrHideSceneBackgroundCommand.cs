@@ -17,11 +17,6 @@ namespace com.bribevex.Context.UI
         public override void Execute()
         {
             var sceneBackground = Model.SceneBackgroundElementView;
-            if (null == sceneBackground)
-            {
-                LogManager.LogError("No scene background to show or hide");
-                return;
-            }
             sceneBackground.gameObject.SetActiveSilent(IsShow);
             if (IsShow)
             {

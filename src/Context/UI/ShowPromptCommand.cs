@@ -1,5 +1,3 @@
-using com.bribevex.Common;
-
 namespace com.bribevex.Context.UI
 {
     /// <summary>
@@ -12,13 +10,7 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            var topNotice = Model.TopNotice;
-            if (null == topNotice)
-            {
-                LogManager.LogError("No top notice to show ", Content);
-                return;
-            }
-            topNotice.InitUiInfo(Content);
+            Model.TopNotice.InitUiInfo(Content);
         }
     }
 }

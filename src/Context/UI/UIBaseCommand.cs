@@ -24,11 +24,7 @@ namespace com.bribevex.Context.UI
             }
 
             Model.ActiveUIViews.Remove(uiLoadState);
-            if (null != uiLoadState.UIView)
-            {
-                uiLoadState.UIView.Hide();
-            }
-
+            uiLoadState.UIView.Hide();
             return true;
         }
 

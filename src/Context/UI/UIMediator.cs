@@ -12,8 +12,6 @@ namespace com.bribevex.Context.UI
     /// </summary>
     public class UIMediator : Mediator
     {
-        private UIView _view;
-
         protected Dictionary<EventTriggerListener, Action> ViewEventTriggerActions { get; set; }
 
         protected UISignalManager UISignalManager
@@ -22,51 +20,31 @@ namespace com.bribevex.Context.UI
         }
 
         /// <summary>
-        /// Subclasses fill ViewEventTriggerActions before calling this.
+        /// Subclasses add OnClick to the view's OnClickSignal and fill ViewEventTriggerActions
+        /// before calling this.
         /// </summary>
         public override void OnRegister()
         {
             base.OnRegister();
-            _view = GetComponent<UIView>();
-            if (null == _view)
-            {
-                return;
-            }
-
-            _view.OnClickSignal.AddListener(OnClick);
             if (null == ViewEventTriggerActions)
             {
                 return;
             }
 
+            var view = GetComponent<UIView>();
             foreach (var listener in ViewEventTriggerActions.Keys)
             {
-                if (null != listener)
-                {
-                    listener.OnClickDelegate = _view.OnClick;
-                }
-            }
-        }
-
-        public override void OnRemove()
-        {
-            base.OnRemove();
-            if (null != _view)
-            {
-                _view.OnClickSignal.RemoveListener(OnClick);
+                listener.OnClickDelegate = view.OnClick;
             }
         }
 
         protected void OnClick(EventTriggerListener listener)
         {
             Action action;
-            if (null == listener || null == ViewEventTriggerActions
-                || !ViewEventTriggerActions.TryGetValue(listener, out action) || null == action)
+            if (null != ViewEventTriggerActions && ViewEventTriggerActions.TryGetValue(listener, out action))
             {
-                return;
+                action();
             }
-
-            action();
         }
     }
 }

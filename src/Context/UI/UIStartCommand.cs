@@ -29,26 +29,19 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            var root = Model.UICanvasGo;
-            if (null == root)
-            {
-                LogManager.LogError("无法找到UICanvasGo");
-                return;
-            }
-
-            Model.RootTransform = root.transform;
-            foreach (var canvas in root.transform.Find("Canvases").GetComponentsInChildren<Canvas>(true))
+            var root = Model.UICanvasGo.transform;
+            foreach (var canvas in root.Find("Canvases").GetComponentsInChildren<Canvas>(true))
             {
                 Model.Canvases[canvas.sortingLayerName] = canvas;
             }
 
-            Model.UI2DCamera = root.transform.Find("UI2DCamera").GetComponent<Camera>();
-            Model.UI3DCamera = root.transform.Find("UI3DCamera").GetComponent<Camera>();
-            Model.UIPrefabRoot = root.transform.Find("UIPrefabRoot");
-            Model.TopNotice = root.transform.Find("TopNotice").gameObject.TouchAutoInjectUI(typeof(TopNoticeElementView)) as TopNoticeElementView;
-            Model.SceneBackgroundElementView = root.transform.Find("SceneBackground").gameObject
+            Model.UI2DCamera = root.Find("UI2DCamera").GetComponent<Camera>();
+            Model.UI3DCamera = root.Find("UI3DCamera").GetComponent<Camera>();
+            Model.UIPrefabRoot = root.Find("UIPrefabRoot");
+            Model.TopNotice = root.Find("TopNotice").gameObject.TouchAutoInjectUI(typeof(TopNoticeElementView)) as TopNoticeElementView;
+            Model.SceneBackgroundElementView = root.Find("SceneBackground").gameObject
                 .TouchAutoInjectUI(typeof(SceneBackgroundElementView)) as SceneBackgroundElementView;
-            Model.GuangBoColumn = root.transform.Find("GuangBoColumn").gameObject;
+            Model.GuangBoColumn = root.Find("GuangBoColumn").gameObject;
 
             // Every UI's canvas is cloned under the prefab root.
             foreach (var pair in ViewTypes)

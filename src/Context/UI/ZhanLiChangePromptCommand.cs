@@ -20,10 +20,6 @@ namespace com.bribevex.Context.UI
 
         public override void Execute()
         {
-            if (null == Param)
-            {
-                return;
-            }
             SignalManager.ShowPromptSignal.Dispatch(
                 string.Format(LanguageManager.ToContent(PromptLanguageId), Param.OldZhanLi, Param.NewZhanLi));
         }

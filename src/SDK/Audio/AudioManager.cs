@@ -47,10 +47,7 @@ namespace com.bribevex.SDK.Audio
         {
             foreach (AudioSource source in _shortSources.Values)
             {
-                if (source != null)
-                {
-                    source.Stop();
-                }
+                source.Stop();
             }
             if (onStopped != null)
             {
@@ -61,7 +58,7 @@ namespace com.bribevex.SDK.Audio
         private AudioSource GetSource(AudioId audioId)
         {
             AudioSource source;
-            if (_shortSources.TryGetValue(audioId, out source) && source != null)
+            if (_shortSources.TryGetValue(audioId, out source))
             {
                 return source;
             }

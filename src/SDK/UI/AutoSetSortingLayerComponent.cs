@@ -15,11 +15,6 @@ namespace com.bribevex.SDK.UI
                 holder = parent.GetComponent<Canvas>();
             }
 
-            if (null == holder)
-            {
-                return;
-            }
-
             foreach (var canvas in GetComponentsInChildren<Canvas>(true))
             {
                 canvas.sortingLayerName = holder.sortingLayerName;

@@ -10,28 +10,17 @@ namespace com.bribevex.SDK.UI
     /// </summary>
     public class AutoUIInjectFactory
     {
-        private const BindingFlags FieldFlags =
-            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
         public static AutoUIInjectFactory Instance { get; } = new AutoUIInjectFactory();
 
         public void GetUIInject(IAutoInjectUI target)
         {
-            var component = target as Component;
-            if (null == component)
+            var root = ((Component)target).transform;
+            foreach (var field in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
             {
-                return;
-            }
-
-            for (var type = target.GetType(); null != type && typeof(MonoBehaviour) != type; type = type.BaseType)
-            {
-                foreach (var field in type.GetFields(FieldFlags))
+                var attribute = field.GetCustomAttribute<AutoUIInjectAttribute>();
+                if (null != attribute)
                 {
-                    var attribute = field.GetCustomAttribute<AutoUIInjectAttribute>();
-                    if (null != attribute)
-                    {
-                        field.SetValue(target, Bind(component.transform, field, attribute));
-                    }
+                    field.SetValue(target, Bind(root, field, attribute));
                 }
             }
         }
@@ -45,9 +34,8 @@ namespace com.bribevex.SDK.UI
             }
 
             var elementType = field.FieldType.GetElementType();
-            var count = Math.Max(0, attribute.EndIndex - attribute.StartIndex + 1);
-            var array = Array.CreateInstance(elementType, count);
-            for (var i = 0; i < count; ++i)
+            var array = Array.CreateInstance(elementType, attribute.EndIndex - attribute.StartIndex + 1);
+            for (var i = 0; i < array.Length; ++i)
             {
                 var index = attribute.StartIndex + i;
                 array.SetValue(Find(root, path.Replace("?", index.ToString()), elementType, field), i);
@@ -57,8 +45,8 @@ namespace com.bribevex.SDK.UI
         }
 
         /// <summary>
-        /// The child at the path as the given type (GameObject, Transform or a component), else null
-        /// and an error in the log.
+        /// The child at the path as the given type (GameObject or a component), else null and an
+        /// error in the log.
         /// </summary>
         private static object Find(Transform root, string path, Type type, FieldInfo field)
         {
@@ -66,18 +54,7 @@ namespace com.bribevex.SDK.UI
             object value = null;
             if (null != child)
             {
-                if (typeof(GameObject) == type)
-                {
-                    value = child.gameObject;
-                }
-                else if (type.IsInstanceOfType(child))
-                {
-                    value = child;
-                }
-                else if (child.GetComponent(type))
-                {
-                    value = child.GetComponent(type);
-                }
+                value = typeof(GameObject) == type ? child.gameObject : (object)child.GetComponent(type);
             }
 
             if (null == value)

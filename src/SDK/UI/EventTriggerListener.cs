@@ -14,10 +14,7 @@ namespace com.bribevex.SDK.UI
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (null != OnClickDelegate)
-            {
-                OnClickDelegate(gameObject, eventData);
-            }
+            OnClickDelegate?.Invoke(gameObject, eventData);
         }
     }
 }

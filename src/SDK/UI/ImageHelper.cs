@@ -13,10 +13,6 @@ namespace com.bribevex.SDK.UI
         /// </summary>
         public static void SetBlurScreenShot(Image image, RectTransform rectTransform)
         {
-            if (null == image || null == rectTransform)
-            {
-                return;
-            }
             var texture = CaptureScreenShot(Mathf.Max(1, (int) rectTransform.rect.width), Mathf.Max(1, (int) rectTransform.rect.height));
             image.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.one * 0.5f);
         }

@@ -5,12 +5,10 @@ namespace com.bribevex.SDK.UI
 {
     /// <summary>
     /// Draws an effect above the UI canvas it sits in: the effect gets its own canvas on the same
-    /// sorting layer, OrderOffset orders higher.
+    /// sorting layer, one order higher.
     /// </summary>
     public class SetOrderInLayerComponent : MonoBehaviour
     {
-        public int OrderOffset = 1;
-
         public void AutoSet()
         {
             Canvas parentCanvas = null;
@@ -18,15 +16,11 @@ namespace com.bribevex.SDK.UI
             {
                 parentCanvas = parent.GetComponent<Canvas>();
             }
-            if (null == parentCanvas)
-            {
-                return;
-            }
 
             var canvas = gameObject.TouchComponent<Canvas>();
             canvas.overrideSorting = true;
             canvas.sortingLayerName = parentCanvas.sortingLayerName;
-            canvas.sortingOrder = parentCanvas.sortingOrder + OrderOffset;
+            canvas.sortingOrder = parentCanvas.sortingOrder + 1;
         }
     }
 }

@@ -6,7 +6,6 @@ namespace com.bribevex.SDK.UI
     /// </summary>
     public enum SortingLayerType
     {
-        Scene,
         Normal,
         Overlay_Normal,
         Overlay_1,

@@ -20,13 +20,7 @@ namespace com.bribevex.SDK.UI
 
         public void Destroy(IUIDynamicEffectController controller)
         {
-            var data = controller as UIDynamicEffectData;
-            if (null == data)
-            {
-                LogManager.LogError("Can not destroy dynamic effect ", controller);
-                return;
-            }
-            data.Destroy();
+            ((UIDynamicEffectData) controller).Destroy();
         }
     }
 }

@@ -32,9 +32,8 @@ namespace com.bribevex.SDK.UI
 
         protected override Vector2 GetElementPosition(int dataIndex, Vector2 cellSize, ref Vector2 contentSize)
         {
-            int columnCount = Mathf.Max(1, ColumnCount);
-            int column = dataIndex % columnCount;
-            int row = dataIndex / columnCount;
+            int column = dataIndex % ColumnCount;
+            int row = dataIndex / ColumnCount;
             contentSize = new Vector2(Mathf.Max(contentSize.x, (column + 1) * cellSize.x), Mathf.Max(contentSize.y, (row + 1) * cellSize.y));
             return new Vector2(column * cellSize.x, -row * cellSize.y);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using com.bribevex.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -9,8 +8,8 @@ using Object = UnityEngine.Object;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// Shared part of the scroll contents: every element exists at once under the ScrollRect's
-    /// content (this transform when it has none) and is laid out in the LateUpdate after a change.
+    /// Shared part of the scroll contents: every element exists at once under the content of the
+    /// ScrollRect on this object and is laid out in the LateUpdate after a change.
     /// </summary>
     public abstract class UIScrollContentBase : MonoBehaviour
     {
@@ -27,11 +26,10 @@ namespace com.bribevex.SDK.UI
         private Action _setUpdateContentSize;
         private Func<int, int> _getElementIndexFunc;
         private bool _isLaidOut = true;
-        private ScrollRect _scrollRect;
 
-        public ScrollRect ScrollRect => _scrollRect != null ? _scrollRect : (_scrollRect = gameObject.TouchComponent<ScrollRect>());
+        public ScrollRect ScrollRect => GetComponent<ScrollRect>();
 
-        protected Transform Content => ScrollRect.content != null ? ScrollRect.content : transform;
+        protected RectTransform Content => ScrollRect.content;
 
         /// <summary>
         /// The element prefab is Resources path string.Format(elementPrefabResourcePath, elementIndex),
@@ -152,23 +150,11 @@ namespace com.bribevex.SDK.UI
             Vector2 contentSize = Vector2.zero;
             foreach (UIContentElement element in Elements)
             {
-                RectTransform rectTransform = element.GameObject.transform as RectTransform;
-                Vector2 size = null == rectTransform ? Vector2.zero : new Vector2(rectTransform.rect.width, rectTransform.rect.height);
-                Vector2 position = GetElementPosition(element.DataIndex, size + new Vector2(Spacing, Spacing), ref contentSize);
-                if (null == rectTransform)
-                {
-                    element.GameObject.transform.localPosition = new Vector3(position.x, position.y, 0f);
-                }
-                else
-                {
-                    rectTransform.anchoredPosition = position;
-                }
+                RectTransform rectTransform = (RectTransform)element.GameObject.transform;
+                Vector2 size = new Vector2(rectTransform.rect.width + Spacing, rectTransform.rect.height + Spacing);
+                rectTransform.anchoredPosition = GetElementPosition(element.DataIndex, size, ref contentSize);
             }
-            RectTransform content = Content as RectTransform;
-            if (null != content)
-            {
-                content.sizeDelta = contentSize;
-            }
+            Content.sizeDelta = contentSize;
             _isLaidOut = true;
             _setUpdateContentSize?.Invoke();
         }

@@ -23,8 +23,7 @@ namespace com.bribevex.Context.Game.Brick
         public void CubeTogether(Transform cube, Transform otherCube)
         {
             _mergedCubes.RemoveWhere(t => t == null);
-            if (cube == null || otherCube == null || cube == otherCube
-                || _mergedCubes.Contains(cube) || _mergedCubes.Contains(otherCube))
+            if (_mergedCubes.Contains(cube) || _mergedCubes.Contains(otherCube))
             {
                 return;
             }
@@ -40,11 +39,6 @@ namespace com.bribevex.Context.Game.Brick
             Destroy(otherCube.gameObject);
 
             RInstancePrefabLoader loader = RInstancePrefabLoader.Load(PathUtils.BrickPrefabResourcePath + "BrickCube", true, parent);
-            if (loader == null || !loader.IsSuccess)
-            {
-                LogManager.LogError("CubeTogether: no BrickCube prefab");
-                return;
-            }
             loader.InstanceAsset.transform.position = position;
             loader.InstanceAsset.GetComponent<BrickCube>().SetCube(this, from.level + 1, from.number + 1);
         }
@@ -55,7 +49,7 @@ namespace com.bribevex.Context.Game.Brick
         /// </summary>
         public void CubeDesyroy(GameObject cube, bool isBox)
         {
-            Destroy(isBox && cube.transform.parent != null ? cube.transform.parent.gameObject : cube);
+            Destroy(isBox ? cube.transform.parent.gameObject : cube);
         }
     }
 }

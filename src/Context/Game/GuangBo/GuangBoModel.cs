@@ -1,6 +1,5 @@
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using UnityEngine;
 
 namespace com.bribevex.Context.Game.GuangBo
 {
@@ -29,11 +28,7 @@ namespace com.bribevex.Context.Game.GuangBo
 
         private void SetColumnActive(bool active)
         {
-            GameObject column = Singleton<UIModel>.Instance.GuangBoColumn;
-            if (column != null)
-            {
-                column.SetActive(active);
-            }
+            Singleton<UIModel>.Instance.GuangBoColumn.SetActive(active);
         }
 
         public void Tick(float deltaTimeInSeconds)
