@@ -197,7 +197,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShowHideAllUI_ChangesEveryActiveView()
+        public void ShowHideAllUI_ChangesEveryActiveAndCachedView()
         {
             StartGame();
             TestScene.Open<UIView>(UIDefine.Name.MessageBoxUI);
@@ -211,6 +211,16 @@ namespace Game.Tests
             Signals.ShowHideAllUISignal.Dispatch(true);
             Assert.All(Model.ActiveUIViews, state => Assert.Equal(1, state.UIView.GetComponent<CanvasGroup>().alpha));
             Assert.All(Model.ActiveUIViews, state => Assert.True(state.UIView.IsBlocksRaycasts));
+
+            // A UI closed into the cache while hidden is shown again with the rest.
+            TestScene.Open<UIView>(UIDefine.Name.MessageTextBoxUI);
+            Signals.ShowHideAllUISignal.Dispatch(false);
+            Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageTextBoxUI);
+            Signals.ShowHideAllUISignal.Dispatch(true);
+            var box = TestScene.Open<MessageTextBoxUIView>(UIDefine.Name.MessageTextBoxUI);
+            Assert.Equal(1, box.GetComponent<CanvasGroup>().alpha);
+            EngineHost.Click(box.Quit.gameObject);
+            Assert.False(Model.IsUIActive(UIDefine.Name.MessageTextBoxUI));
         }
 
         [Fact]

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// Shows or hides every active UI and lets it take clicks or not.
+    /// Shows or hides every active and cached UI and lets it take clicks or not.
     /// </summary>
     public class ShowHideAllUICommand : UIBaseCommand
     {
@@ -14,6 +14,11 @@ namespace com.bribevex.Context.UI
             {
                 uiLoadState.UIView.IsVisible = IsShow;
                 uiLoadState.UIView.IsBlocksRaycasts = IsShow;
+            }
+            foreach (var cachedUIView in Model.CachedUIViewDict.Values)
+            {
+                cachedUIView.UILoadState.UIView.IsVisible = IsShow;
+                cachedUIView.UILoadState.UIView.IsBlocksRaycasts = IsShow;
             }
         }
     }
