@@ -43,8 +43,8 @@ namespace Game.Tests
             public override void OnDestroyElement(GameObject go, int dataIndex) => Destroys.Add(dataIndex);
             public void InitList(Action done) => InitUIWrapContent(done);
             public void Add(int count) => AddUIWrapContent(count);
-            public void InitToggle(bool single, bool canAllNoSelect, int max, Func<int, bool, bool> sure) =>
-                Init(null, single, -1, canAllNoSelect, sure, max, new List<int> { 0 });
+            public void InitToggle(bool single, bool canAllNoSelect, int max, Func<int, bool, bool> sure, int selected = 0) =>
+                Init(null, single, -1, canAllNoSelect, sure, max, new List<int> { selected });
             public void ClickIndex(int dataIndex, bool isToggle) => OnSetElementToggle(dataIndex, isToggle);
         }
 
@@ -231,6 +231,14 @@ namespace Game.Tests
             view.ClickIndex(4, false);
             Assert.Equal(new HashSet<int> { 3 }, view.MultiSelected);
             Assert.False(isOn(1));
+
+            // A row chosen beforehand shows on, and its click hands the pre-check "on".
+            var handed = new List<(int, bool)>();
+            view.InitToggle(false, false, 2, (index, on) => { handed.Add((index, on)); return true; }, 2);
+            Assert.Equal(new[] { false, false, true, false }, new[] { isOn(0), isOn(1), isOn(2), isOn(3) });
+            click(2);
+            Assert.Equal(new[] { (2, true) }, handed);
+            Assert.False(isOn(2));
         }
     }
 }

@@ -83,6 +83,13 @@ namespace com.bribevex.Context.UI
             }
             
             UIToggleWrapContent.Init(isSingleToggle,OnSetElementToggle,defaultSingleSelectedIndex,singleIsCanAllNoSelect);
+            if (null != MultiSelected)
+            {
+                foreach (int dataIndex in MultiSelected)
+                {
+                    UIToggleWrapContent.SetToggle(dataIndex,true);
+                }
+            }
             InitUIWrapContent(null,isNeedDestroyWhenDespawn);
             _onSelectedChanged?.Invoke();
         }
