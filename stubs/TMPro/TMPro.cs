@@ -7,7 +7,7 @@ namespace TMPro
     {
         public virtual string text { get; set; }
 
-        /// <summary>The only SetText overload, so that SetText(null) binds (see GAPS §1.2 item 12).</summary>
+        /// <summary>The only SetText overload: BrickCube calls SetText(null), which a second overload taking a reference type would make ambiguous.</summary>
         public void SetText(string sourceText) => text = sourceText;
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's JsonUtility (on Newtonsoft.Json) and PlayerPrefs (a JSON file in persistentDataPath).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,11 +11,27 @@ using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
-    /// <summary>Serializes what Unity serializes: public fields and [SerializeField] non-public fields, no properties.</summary>
+    /// <summary>
+    /// Serializes what Unity serializes: public fields and [SerializeField] non-public fields, no properties; a type
+    /// derived from a dictionary through those fields only. An ISerializationCallbackReceiver is told before it is
+    /// written and after it is read.
+    /// </summary>
     public static class JsonUtility
     {
         sealed class FieldResolver : DefaultContractResolver
         {
+            protected override JsonContract CreateContract(Type type)
+            {
+                var contract = type.BaseType != null && typeof(IDictionary).IsAssignableFrom(type.BaseType)
+                    ? CreateObjectContract(type) : base.CreateContract(type);
+                if (typeof(ISerializationCallbackReceiver).IsAssignableFrom(type))
+                {
+                    contract.OnSerializingCallbacks.Add((o, c) => ((ISerializationCallbackReceiver)o).OnBeforeSerialize());
+                    contract.OnDeserializedCallbacks.Add((o, c) => ((ISerializationCallbackReceiver)o).OnAfterDeserialize());
+                }
+                return contract;
+            }
+
             protected override IList<JsonProperty> CreateProperties(Type type, MemberSerialization memberSerialization)
             {
                 var chain = new List<Type>();

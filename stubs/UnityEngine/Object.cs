@@ -82,6 +82,13 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
+    /// <summary>Told before JsonUtility writes the object and after it has read it.</summary>
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
+
     public class YieldInstruction { }
 
     /// <summary>Resumes the coroutine once engine time has advanced by the given seconds.</summary>

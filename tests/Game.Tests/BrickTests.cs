@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 9: cubes spawned under the running game's BrickRoot, as the game's spawner would.
+    /// Cubes spawned under the running game's BrickRoot, as the game's spawner would.
     /// </summary>
     public class BrickTests
     {

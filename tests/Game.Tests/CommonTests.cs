@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 7 (task queue, server clocks, daily refresh, red points) and the log part of issue 10,
+    /// The common managers (task queue, server clocks, daily refresh, red points) and the log file,
     /// with the managers created by CommonManager and ticked by it each frame, as GameRoot does.
     /// </summary>
     public class CommonTests

@@ -15,7 +15,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 10: lifecycle, SDK settings, reminders, hot-fix, channel data, server messages and sound on the example's scene.
+    /// Lifecycle, SDK settings, reminders, hot-fix, channel data, server messages and sound on the example's scene.
     /// </summary>
     public class LifecycleTests
     {

@@ -9,7 +9,7 @@ using Type = com.bribevex.Context.UI.MessageTextBoxUIView.MessageTextBoxType;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 4: each message box opened in the running game with a param of its own, its texts read
+    /// Each message box opened in the running game with a param of its own, its texts read
     /// and its buttons clicked.
     /// </summary>
     public class MessageBoxTests

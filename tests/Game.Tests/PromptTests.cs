@@ -13,7 +13,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 5: prompts, bubbles, scene background, broadcast, box element and 3D actor previews in
+    /// Prompts, bubbles, scene background, broadcast, box element and 3D actor previews in
     /// the running game.
     /// </summary>
     public class PromptTests

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 8: the saved records over the real GameRecord, across two runs of the program
+    /// The saved records over the real GameRecord, across two runs of the program
     /// (EngineHost.Reset between them, so the second run reads the PlayerPrefs file).
     /// </summary>
     public class RecordTests
@@ -40,6 +40,7 @@ namespace Game.Tests
             Assert.Equal(("Alice", "10"), (record.System.AccountServerInfoList[1].RoleName, record.System.AccountServerInfoList[1].RoleLevel));
             Assert.Equal(("Bob", "20"), (record.System.AccountServerInfoList[2].RoleName, record.System.AccountServerInfoList[2].RoleLevel));
             Assert.Contains("\"_lastServerId\":2", PlayerPrefs.GetString("SystemSetting"));
+            Assert.Contains("\"AccountServerInfoList\":{\"_keys\":[1,2],\"_values\":[{", PlayerPrefs.GetString("SystemSetting"));
             record.RoleId = 1;
             Assert.Equal(99, record.Role.Gold);
             Assert.Equal(new[] { 0, 3 }, record.Role.HaveBall);

@@ -14,7 +14,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 2: the start of the game through the real GameRoot.
+    /// The start of the game through the real GameRoot.
     /// </summary>
     public class StartTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 3: the UI signals that open, close, go back, hide/show, close all and return to main,
+    /// The UI signals that open, close, go back, hide/show, close all and return to main,
     /// through the running game (UI root prefab + GameRoot), with the message boxes as screens.
     /// </summary>
     public class UITests
