@@ -83,7 +83,7 @@ namespace com.bribevex.Common
 
         public void SaveAccoundInfo(string account, string password)
         {
-            SaveAccoundInfo(account, password, _account.LastChannel, _account.SDKData);
+            SaveAccoundInfo(account, password, Account.LastChannel, Account.SDKData);
         }
 
         public void SaveAccoundInfo(string account, string password, string channelID, SDKData sDKData)
@@ -99,6 +99,7 @@ namespace com.bribevex.Common
             if (System.LastAccount != account)
             {
                 System.LastAccount = account;
+                _account = null;
                 if (_role != null)
                 {
                     LoadRole();

@@ -34,8 +34,9 @@ namespace Game.Tests
 
             CommonTests.StartManagers(dataPath);
             record = ManagerMediator.GameRecord;
+            record.SaveAccoundInfo("player1", "secret2");
             Assert.Equal("player1", record.System.LastAccount);
-            Assert.Equal(("secret", "channel7", "u1", "t1"),
+            Assert.Equal(("secret2", "channel7", "u1", "t1"),
                 (record.Account.LastPassword, record.Account.LastChannel, record.Account.SDKData.UserId, record.Account.SDKData.Token));
             Assert.Equal(("Alice", "10"), (record.System.AccountServerInfoList[1].RoleName, record.System.AccountServerInfoList[1].RoleLevel));
             Assert.Equal(("Bob", "20"), (record.System.AccountServerInfoList[2].RoleName, record.System.AccountServerInfoList[2].RoleLevel));
