@@ -175,6 +175,10 @@ namespace Game.Tests
             Assert.True(redPoints.GetShowOrHideRedPointByRedId(701));
             redPoints.SetRedPoint(703, false);
             Assert.False(redPoints.GetShowOrHideRedPointByRedId(701));
+            redPoints.SetRedPoint(704, true);
+            redPoints.SetAllRedPointFalseFromSelfId(702);
+            Assert.False(redPoints.GetShowOrHideRedPointByRedId(704));
+            Assert.False(redPoints.GetShowOrHideRedPointByRedId(701));
 
             redPoints.SetRedPoint(799, true);
             Assert.Contains("Error:找不到红点Id = 799", log);

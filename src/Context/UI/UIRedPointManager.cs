@@ -69,7 +69,8 @@ namespace com.bribevex.Context.UI
         
         /// <summary>
         /// Turns off this node and its whole subtree; stops at a node already off, so lit nodes
-        /// below an unlit one are left as they are.
+        /// below an unlit one are left as they are. The ancestors are then recomputed from their
+        /// children.
         /// </summary>
         public void SetAllRedPointFalseFromSelfId(int id)
         {
@@ -86,6 +87,7 @@ namespace com.bribevex.Context.UI
                 {
                     SetAllRedPointFalseFromSelfId( redPoint.NodeIdList[i]);
                 }
+                SetRedPointFalse(redPoint.LastId);
             }
         }
 
