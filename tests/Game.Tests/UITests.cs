@@ -165,8 +165,12 @@ namespace Game.Tests
             tween.Duration = 1;
             box.RefreshUIActorGroup();
             Assert.Equal(1.5f, box.GetUIActorGroupTime());
+            var added = new GameObject("Added");
+            var addedTween = added.AddComponent<TweenBase>();
+            box.RefreshUIActorGroup(added.AddComponent<TweenGroup>());
             box.PerformUIActorGroup();
             Assert.True(tween.IsPlaying);
+            Assert.True(addedTween.IsPlaying);
             EngineHost.RunFor(1f);
             Assert.InRange(child.transform.localScale.x, 0.4f, 0.6f);
             Signals.CloseUISignal.Dispatch(UIDefine.Name.MessageBox1UI);

@@ -446,13 +446,16 @@ namespace com.bribevex.Context.UI
 				}
             }
 
-			foreach (var list in UIActorGroups)
+			if (null == newGroup)
 			{
-				list?.Clear();
+				foreach (var list in UIActorGroups)
+				{
+					list?.Clear();
+				}
 			}
 
 			// A group passed in is always filed under Default, whatever its own type. The earlier
-			// groups are not collected again.
+			// groups are kept and not collected again.
 			if (null != newGroup)
 			{
 				if (newGroup.UiActorGroupType < 0 || (int)newGroup.UiActorGroupType >= UIActorGroups.Count)
