@@ -342,7 +342,7 @@ namespace com.bribevex.Context.UI
             {
                 if (null == uiLoadState || null == uiLoadState.UIView)
                 {
-                    return;
+                    continue;
                 }
                 uiLoadState.UIView.OnTickSignal.Dispatch(deltaTimeInSecond);
             }
@@ -434,6 +434,8 @@ namespace com.bribevex.Context.UI
             if (!loader.IsSuccess)
             {
                 LogManager.LogError("无法加载预设", uiData.PrefabPath);
+                AbstractResourceLoader.Release(ref loader);
+                uiRoot.DestroyImmediate();
                 yield break;
             }
 
@@ -449,6 +451,8 @@ namespace com.bribevex.Context.UI
             if (null == uiView)
             {
                 LogManager.LogError("Can not get uiView of ui ", uiName, " of ", uiData.PrefabPath);
+                AbstractResourceLoader.Release(ref loader);
+                uiRoot.DestroyImmediate();
                 yield break;
             }
             uiLoadState.UIView = uiView;
