@@ -28,9 +28,9 @@ namespace com.bribevex.Common
 			}
 			// This only empties each observer's callback list. The entries stay in _observers, and
 			// Tick skips them because they have no actions.
-			foreach (var observqer in _observers)
+			foreach (var observer in _observers)
 			{
-				observqer.Value.OnHumanLogout();
+				observer.Value.OnHumanLogout();
 			}
 		}
 		/// <summary>
@@ -191,7 +191,7 @@ namespace com.bribevex.Common
 				
 			}
 			// First() throws if TimeSpans has no elements.
-			return ManagerMediator.CentreServerSystemTimeManager.GetCurrentTimeToTargerTime(observer.TimeSpans.Elements.First().TimeSpan);
+			return ManagerMediator.CentreServerSystemTimeManager.GetCurrentTimeToTargetTime(observer.TimeSpans.Elements.First().TimeSpan);
 		}
 
 		private readonly Dictionary<String, RefreshData> _observers = new Dictionary<string, RefreshData>();

@@ -28,9 +28,9 @@ namespace com.bribevex.Common
 			}
 			// Clears only the callbacks. The entries stay, so registering again after login adds
 			// new entries next to the empty ones.
-			foreach (var observqer in _observers)
+			foreach (var observer in _observers)
 			{
-				observqer.Value.OnHumanLogout();
+				observer.Value.OnHumanLogout();
 			}
 		}
 		/// <summary>
@@ -158,7 +158,7 @@ namespace com.bribevex.Common
 					}
 				}
 			}
-			return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargerTime(observer.TimeSpans.Elements.First().TimeSpan);
+			return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargetTime(observer.TimeSpans.Elements.First().TimeSpan);
 		}
         private readonly Dictionary<String, RefreshData> _observers = new Dictionary<string, RefreshData>();
 

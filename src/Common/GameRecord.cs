@@ -81,12 +81,12 @@ namespace com.bribevex.Common
             LoadSystem();
         }
 
-        public void SaveAccoundInfo(string account, string password)
+        public void SaveAccountInfo(string account, string password)
         {
-            SaveAccoundInfo(account, password, Account.LastChannel, Account.SDKData);
+            SaveAccountInfo(account, password, Account.LastChannel, Account.SDKData);
         }
 
-        public void SaveAccoundInfo(string account, string password, string channelID, SDKData sDKData)
+        public void SaveAccountInfo(string account, string password, string channelID, SDKData sdkData)
         {
             if (string.IsNullOrEmpty(account))
             {
@@ -112,7 +112,7 @@ namespace com.bribevex.Common
             }
             _account.LastPassword = password;
             _account.LastChannel = channelID;
-            _account.SDKData = sDKData;
+            _account.SDKData = sdkData;
             
             Save();
         }

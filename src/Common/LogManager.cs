@@ -108,7 +108,7 @@ namespace com.bribevex.Common
         /// <summary>
         /// Records the atlases (sprite textures) that a new UI instance uses.
         /// </summary>
-        public void AddatlasObjList(GameObject go, UIDefine.Name uiName)
+        public void AddAtlasObjList(GameObject go, UIDefine.Name uiName)
         {
             if (go == null)
                 return;

@@ -78,7 +78,7 @@ namespace com.bribevex.Common
         /// <summary>
         /// Whole seconds until the next occurrence of timeOfDay after now.
         /// </summary>
-        public long GetCurrentTimeToTargerTime(TimeSpan timeOfDay)
+        public long GetCurrentTimeToTargetTime(TimeSpan timeOfDay)
         {
             long now = ServerTime;
             return (GetLastResetTime(now, timeOfDay) + DayMs - now) / 1000;

@@ -125,7 +125,7 @@ namespace Game.Tests
             TestScene.Start();
             BrickCube hammer = Spawn(0);
             hammer.SetHammerCube(Manager);
-            hammer.StartCoroutine(hammer.DestoryHammer());
+            hammer.StartCoroutine(hammer.DestroyHammer());
             EngineHost.RunFor(0.7f);
             Assert.True(hammer != null);
             EngineHost.RunFor(0.2f);

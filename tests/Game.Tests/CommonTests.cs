@@ -101,7 +101,7 @@ namespace Game.Tests
             Assert.Equal(Monday + Day / 2, today);
             Assert.Equal(Monday + Day / 2, clock.GetLastResetTime(TimeSpan.FromHours(12)));
             Assert.Equal(Monday - Day + 86399900, clock.GetLastResetTime(TimeSpan.Parse("23:59:59.9")));
-            Assert.Equal(43200, clock.GetCurrentTimeToTargerTime(TimeSpan.FromHours(12)));
+            Assert.Equal(43200, clock.GetCurrentTimeToTargetTime(TimeSpan.FromHours(12)));
             Assert.True(clock.NeedReset(TimeSpan.FromHours(12), Monday + Day / 2 - 1));
             Assert.False(clock.NeedReset(TimeSpan.FromHours(12), Monday + Day / 2));
             Assert.True(clock.NeedReset(DayOfWeek.Monday, TimeSpan.Zero, Monday - 1));

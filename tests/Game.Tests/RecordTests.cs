@@ -19,7 +19,7 @@ namespace Game.Tests
             string dataPath = TestScene.NewDataPath();
             CommonTests.StartManagers(dataPath);
             var record = ManagerMediator.GameRecord;
-            record.SaveAccoundInfo("player1", "secret", "channel7", new SDKData { UserId = "u1", Token = "t1" });
+            record.SaveAccountInfo("player1", "secret", "channel7", new SDKData { UserId = "u1", Token = "t1" });
             record.SetSystemSettingPlayerInfo(1, "Alice", "9");
             record.SetSystemSettingPlayerInfo(1, "Alice", "10");
             record.SetSystemSettingPlayerInfo(2, "Bob", "20");
@@ -34,7 +34,7 @@ namespace Game.Tests
 
             CommonTests.StartManagers(dataPath);
             record = ManagerMediator.GameRecord;
-            record.SaveAccoundInfo("player1", "secret2");
+            record.SaveAccountInfo("player1", "secret2");
             Assert.Equal("player1", record.System.LastAccount);
             Assert.Equal(("secret2", "channel7", "u1", "t1"),
                 (record.Account.LastPassword, record.Account.LastChannel, record.Account.SDKData.UserId, record.Account.SDKData.Token));

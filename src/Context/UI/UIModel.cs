@@ -494,7 +494,7 @@ namespace com.bribevex.Context.UI
             AutoUIInjectFactory.Instance.GetUIInject(uiView);
             LogManager.Instance.PrintWatch(LogManager.StopWatchType.Monitoring,"GetUIInject:" + uiName);
             LogManager.Instance.PrintWatch(LogManager.StopWatchType.UI,"CreateUIView:" + uiName);
-            LogManager.Instance.AddatlasObjList(loader.InstanceAsset,uiName);
+            LogManager.Instance.AddAtlasObjList(loader.InstanceAsset,uiName);
             // The action receives the new state only after injection, so the view's bindings exist
             // when the caller sees it.
             action(uiLoadState);

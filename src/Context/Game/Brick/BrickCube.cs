@@ -17,7 +17,7 @@ namespace com.bribevex.Context.Game.Brick
         public BrickManager brickManager;
         public bool freedom = false;/*创建在地面上*/
         private Rigidbody rigidbody;
-        private bool isDsty = false;
+        private bool isDestroyed = false;
         /// <summary>
         /// 是否是打锤子
         /// </summary>
@@ -124,8 +124,8 @@ namespace com.bribevex.Context.Game.Brick
             {
 
                 // A hammer that was created on the ground pushes every rigidbody within 6 units
-                // away from itself and then removes itself. It never merges. isDsty keeps
-                // DestoryHammer from destroying it a second time.
+                // away from itself and then removes itself. It never merges. isDestroyed keeps
+                // DestroyHammer from destroying it a second time.
                 if (isHammer && transform.GetComponent<BrickCube>().freedom)
                 {
 
@@ -142,7 +142,7 @@ namespace com.bribevex.Context.Game.Brick
                         }
                     }
 
-                    isDsty = true;
+                    isDestroyed = true;
 
                     Destroy(transform.gameObject);
                     return;
@@ -161,12 +161,12 @@ namespace com.bribevex.Context.Game.Brick
         /// 锤子销毁
         /// </summary>
         /// <returns></returns>
-        public IEnumerator DestoryHammer()
+        public IEnumerator DestroyHammer()
         {
-            // A hammer that has not exploded within 0.8 s is removed here. isDsty stops a second
+            // A hammer that has not exploded within 0.8 s is removed here. isDestroyed stops a second
             // Destroy when it already went in OnTriggerStay.
             yield return new WaitForSeconds(0.8f);
-            if (isHammer && !isDsty)
+            if (isHammer && !isDestroyed)
             {
                 Destroy(transform.gameObject);
             }

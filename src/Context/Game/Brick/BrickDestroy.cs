@@ -22,7 +22,7 @@ namespace com.bribevex.Context.Game.Brick
             if (other.tag == "Cube" && other.transform.parent.GetComponent<BrickCube>() != null)
             {
                
-                SDK.RedPacket.SingletonMonoBehaviour<BrickManager>.Instance.CubeDesyroy(other.gameObject, true);
+                SDK.RedPacket.SingletonMonoBehaviour<BrickManager>.Instance.CubeDestroy(other.gameObject, true);
             }
         }
     }

@@ -47,7 +47,7 @@ namespace com.bribevex.Context.Game.Brick
         /// Destroys a cube that left the field; with isBox the object is the cube's Box and its
         /// cube goes.
         /// </summary>
-        public void CubeDesyroy(GameObject cube, bool isBox)
+        public void CubeDestroy(GameObject cube, bool isBox)
         {
             Destroy(isBox ? cube.transform.parent.gameObject : cube);
         }
