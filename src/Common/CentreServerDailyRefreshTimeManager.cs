@@ -34,16 +34,15 @@ namespace com.bribevex.Common
 			}
 		}
 		/// <summary>
-		/// lastRefreshTimeFunc holds a time value, not a function. int.MaxValue means none was
-		/// given, and the current server time is used instead, so the first refresh comes at the
-		/// next occurrence of timeString. Returns the observer's key for GetNextRefreshTime and
-		/// GetNextRefreshIntervalTime.
+		/// An int.MaxValue lastRefreshTime means none was given, and the current server time is
+		/// used instead, so the first refresh comes at the next occurrence of timeString. Returns
+		/// the observer's key for GetNextRefreshTime and GetNextRefreshIntervalTime.
 		/// </summary>
-		public string AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+		public string AddObserver(string timeString, Action refreshAction, long lastRefreshTime = int.MaxValue)
 		{
 			if (IFix.WrappersManagerImpl.IsPatched(2157))
 			{
-				IFix.WrappersManagerImpl.GetPatch(2157).__Gen_Wrap_178(this, timeString, refreshAction, lastRefreshTimeFunc); 
+				IFix.WrappersManagerImpl.GetPatch(2157).__Gen_Wrap_178(this, timeString, refreshAction, lastRefreshTime); 
 				return null;
 			}
 			// A new id is made on every call, so each registration adds its own entry and the else
@@ -56,7 +55,7 @@ namespace com.bribevex.Common
 				return null;
             }
 			// 如果是非服务器时间，检测是否为指定时间
-			long useTime = (int.MaxValue != lastRefreshTimeFunc) ? lastRefreshTimeFunc : ManagerMediator.CentreServerSystemTimeManager.ServerTime;
+			long useTime = (int.MaxValue != lastRefreshTime) ? lastRefreshTime : ManagerMediator.CentreServerSystemTimeManager.ServerTime;
 
 			var observeData = new RefreshData.RefreshAction()
 			{
@@ -91,16 +90,16 @@ namespace com.bribevex.Common
 			return guid;
 		}
 	
-		public void AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+		public void AddZeroObserver(Action refreshAction, long lastRefreshTime = int.MaxValue)
         {
 			if (IFix.WrappersManagerImpl.IsPatched(2158))
 			{
-				IFix.WrappersManagerImpl.GetPatch(2158).__Gen_Wrap_179(this, refreshAction, lastRefreshTimeFunc); 
+				IFix.WrappersManagerImpl.GetPatch(2158).__Gen_Wrap_179(this, refreshAction, lastRefreshTime); 
 				return;
 			}
 			// Three seconds past midnight on the central clock. The game-server version uses
 			// exactly midnight.
-			AddObserver("00:00:03", refreshAction, lastRefreshTimeFunc);
+			AddObserver("00:00:03", refreshAction, lastRefreshTime);
         }
 
 		
@@ -111,16 +110,16 @@ namespace com.bribevex.Common
                 IFix.WrappersManagerImpl.GetPatch(916).__Gen_Wrap_1(this); 
                 return;
             }
-            foreach (var hasTimeSpans in _observers)
+            foreach (var observer in _observers)
 			{
-				if (hasTimeSpans.Value.Valid == false)
+				if (observer.Value.Valid == false)
 					continue;
 
 				// 获取时间配置(不止一个，可能多个)
-				foreach (var time in hasTimeSpans.Value.TimeSpans.Elements)
+				foreach (var time in observer.Value.TimeSpans.Elements)
 				{
 					// 针对每一个时间配置，都需要调用对应刷新时间回调
-					foreach( var pair in hasTimeSpans.Value.ActionPairs)
+					foreach( var pair in observer.Value.ActionPairs)
 						if ( (time.IsWeek == false || ManagerMediator.CentreServerSystemTimeManager.NeedReset(time.WeekDay, time.TimeSpan, pair.LastRefreshTime)) &&
 							(time.IsWeek == true || ManagerMediator.CentreServerSystemTimeManager.NeedReset(time.TimeSpan, pair.LastRefreshTime)))
 						{

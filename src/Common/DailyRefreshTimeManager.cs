@@ -37,11 +37,11 @@ namespace com.bribevex.Common
 		/// An int.MaxValue last-refresh time means "use now", so nothing fires until the next
 		/// occurrence of timeString. Returns the observer's key for GetNextRefreshIntervalTime.
 		/// </summary>
-		public string AddObserver(string timeString, Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+		public string AddObserver(string timeString, Action refreshAction, long lastRefreshTime = int.MaxValue)
 		{
 			if (IFix.WrappersManagerImpl.IsPatched(1230))
 			{
-				IFix.WrappersManagerImpl.GetPatch(1230).__Gen_Wrap_178(this, timeString, refreshAction, lastRefreshTimeFunc); 
+				IFix.WrappersManagerImpl.GetPatch(1230).__Gen_Wrap_178(this, timeString, refreshAction, lastRefreshTime); 
 				return null;
 			}
 			string guid = ManagerMediator.GuidGenerator.GenerateGUID(ObjectType.Observer).ToString();
@@ -52,7 +52,7 @@ namespace com.bribevex.Common
 				return null;
             }
 			// 如果是非服务器时间，检测是否为指定时间
-			long useTime = (int.MaxValue != lastRefreshTimeFunc) ? lastRefreshTimeFunc : ManagerMediator.SystemTimeManager.ServerTime;
+			long useTime = (int.MaxValue != lastRefreshTime) ? lastRefreshTime : ManagerMediator.SystemTimeManager.ServerTime;
 
 			var observeData = new RefreshData.RefreshAction()
 			{
@@ -87,15 +87,15 @@ namespace com.bribevex.Common
 			return guid;
 		}
 	
-		public void AddZeroObserver(Action refreshAction, long lastRefreshTimeFunc = int.MaxValue)
+		public void AddZeroObserver(Action refreshAction, long lastRefreshTime = int.MaxValue)
         {
 			if (IFix.WrappersManagerImpl.IsPatched(1229))
 			{
-				IFix.WrappersManagerImpl.GetPatch(1229).__Gen_Wrap_179(this, refreshAction, lastRefreshTimeFunc); 
+				IFix.WrappersManagerImpl.GetPatch(1229).__Gen_Wrap_179(this, refreshAction, lastRefreshTime); 
 				return;
 			}
 			// Midnight on the game server clock.
-			AddObserver("00:00:00", refreshAction, lastRefreshTimeFunc);
+			AddObserver("00:00:00", refreshAction, lastRefreshTime);
         }
 
 		
@@ -106,16 +106,16 @@ namespace com.bribevex.Common
                 IFix.WrappersManagerImpl.GetPatch(903).__Gen_Wrap_1(this); 
                 return;
             }
-            foreach (var hasTimeSpans in _observers)
+            foreach (var observer in _observers)
 			{
-				if (hasTimeSpans.Value.Valid == false)
+				if (observer.Value.Valid == false)
 					continue;
 
 				// 获取时间配置(不止一个，可能多个)
-				foreach (var time in hasTimeSpans.Value.TimeSpans.Elements)
+				foreach (var time in observer.Value.TimeSpans.Elements)
 				{
 					// 针对每一个时间配置，都需要调用对应刷新时间回调
-					foreach( var pair in hasTimeSpans.Value.ActionPairs)
+					foreach( var pair in observer.Value.ActionPairs)
 						if ( (time.IsWeek == false || ManagerMediator.SystemTimeManager.NeedReset(time.WeekDay, time.TimeSpan, pair.LastRefreshTime)) &&
 							(time.IsWeek == true || ManagerMediator.SystemTimeManager.NeedReset(time.TimeSpan, pair.LastRefreshTime)))
 						{

@@ -79,10 +79,10 @@ namespace com.bribevex.Common
         /// <returns></returns>
         public int GetDefaultServerID()
         {
-            ServerListConfig.ServerInfo equServer=ManagerMediator.ConfigManager.ServerListConfig.GetFirstServer();
-            if(equServer != null)
+            ServerListConfig.ServerInfo firstServer=ManagerMediator.ConfigManager.ServerListConfig.GetFirstServer();
+            if(firstServer != null)
             {
-                return equServer.Id;
+                return firstServer.Id;
             }
             return -1;
         }

@@ -227,11 +227,11 @@ namespace com.bribevex.Common
                 return;
             // The ids are copied first, because DestroyObject can remove entries from
             // _groupDictionary while the loop runs.
-            ulong[] array = _groupDictionary[groupName].ToArray();
-            if (array == null)
+            ulong[] guids = _groupDictionary[groupName].ToArray();
+            if (guids == null)
                 return;
-            for (int i = array.Length - 1; i >= 0; --i)
-                DestroyObject(array[i]);
+            for (int i = guids.Length - 1; i >= 0; --i)
+                DestroyObject(guids[i]);
             _groupDictionary.Remove(groupName);
         }
 

@@ -473,18 +473,18 @@ namespace com.bribevex.Context.UI
             if (ManagerMediator.ScreenDevice.IsNotchInScreen && uiView.RectTransform.anchorMax != Vector2.one * 0.5f &&
                 uiView.RectTransform.anchorMin != Vector2.one * 0.5f)
             {
-                var ofmX = ManagerMediator.ConfigManager.ClientConfig.LiuHaiScreenEdgeDistance;
+                var edgeDistance = ManagerMediator.ConfigManager.ClientConfig.LiuHaiScreenEdgeDistance;
                 //横屏的时候延伸j级专
                 if (ManagerMediator.ScreenDevice.IsLandscape)
                 {
-                    uiView.RectTransform.offsetMax = new Vector2(-ofmX, 0);
-                    uiView.RectTransform.offsetMin = new Vector2(ofmX, 0);
+                    uiView.RectTransform.offsetMax = new Vector2(-edgeDistance, 0);
+                    uiView.RectTransform.offsetMin = new Vector2(edgeDistance, 0);
                 }
                 //竖屏的时候延伸上下
                 else
                 {
-                    uiView.RectTransform.offsetMax = new Vector2(0, -ofmX);
-                    uiView.RectTransform.offsetMin = new Vector2(0, ofmX);
+                    uiView.RectTransform.offsetMax = new Vector2(0, -edgeDistance);
+                    uiView.RectTransform.offsetMin = new Vector2(0, edgeDistance);
                 }
                 }
             }

@@ -95,15 +95,15 @@ namespace com.bribevex.Context.UI
         /// Called once per link: the first call creates the node, later calls only append a new
         /// child id. A nodeId of 0 or less adds no child.
         /// </summary>
-        public void InitRedPoint(int id, int nodeId, int lastNode)
+        public void InitRedPoint(int id, int nodeId, int lastId)
         {
-            RedPoint redPoints;
-            RedPointsDictionary.TryGetValue(id, out redPoints);
-            if (redPoints != null)
+            RedPoint redPoint;
+            RedPointsDictionary.TryGetValue(id, out redPoint);
+            if (redPoint != null)
             {
-                if (nodeId > 0&&!redPoints.NodeIdList.Contains(nodeId))
+                if (nodeId > 0&&!redPoint.NodeIdList.Contains(nodeId))
                 {
-                    redPoints.NodeIdList.Add(nodeId);
+                    redPoint.NodeIdList.Add(nodeId);
                     return;
                 }
             }
@@ -111,7 +111,7 @@ namespace com.bribevex.Context.UI
             {
                 var newRedPoint = new RedPoint
                                   {
-                                      LastId = lastNode,
+                                      LastId = lastId,
                                       SelfId = id,
                                       IsShow = false,
                                       NodeIdList = new List<int>()
@@ -138,14 +138,14 @@ namespace com.bribevex.Context.UI
         
         private void SetRedPointShow(int selfId)
         {
-            RedPoint redPoints;
-            RedPointsDictionary.TryGetValue(selfId, out redPoints);
-            if (redPoints != null)
+            RedPoint redPoint;
+            RedPointsDictionary.TryGetValue(selfId, out redPoint);
+            if (redPoint != null)
             {
-                redPoints.IsShow = true;
-                if (redPoints.LastId > 0)
+                redPoint.IsShow = true;
+                if (redPoint.LastId > 0)
                 {
-                    SetRedPointShow(redPoints.LastId);
+                    SetRedPointShow(redPoint.LastId);
                 }
             }
             else
@@ -159,14 +159,14 @@ namespace com.bribevex.Context.UI
         /// </summary>
         private void SetRedPointFalse(int selfId)
         {
-            RedPoint redPoints;
-            RedPointsDictionary.TryGetValue(selfId, out redPoints);
-            if (redPoints != null)
+            RedPoint redPoint;
+            RedPointsDictionary.TryGetValue(selfId, out redPoint);
+            if (redPoint != null)
             {
-                redPoints.IsShow = GetRedPointStateById(redPoints.SelfId);
-                if (redPoints.LastId > 0)
+                redPoint.IsShow = GetRedPointStateById(redPoint.SelfId);
+                if (redPoint.LastId > 0)
                 {
-                    SetRedPointFalse(redPoints.LastId);
+                    SetRedPointFalse(redPoint.LastId);
                 }
             }
         }
@@ -177,15 +177,15 @@ namespace com.bribevex.Context.UI
         /// </summary>
         private bool GetRedPointStateById(int id)
         {
-            RedPoint redPoints;
-            RedPointsDictionary.TryGetValue(id, out redPoints);
-            if (redPoints != null)
+            RedPoint redPoint;
+            RedPointsDictionary.TryGetValue(id, out redPoint);
+            if (redPoint != null)
             {
-                if (redPoints.NodeIdList.Count > 0)
+                if (redPoint.NodeIdList.Count > 0)
                 {
-                    for (var i = 0; i < redPoints.NodeIdList.Count; i++)
+                    for (var i = 0; i < redPoint.NodeIdList.Count; i++)
                     {
-                        if (GetRedPointStateById(redPoints.NodeIdList[i]))
+                        if (GetRedPointStateById(redPoint.NodeIdList[i]))
                         {
                             return true;
                         }
@@ -193,7 +193,7 @@ namespace com.bribevex.Context.UI
                 }
                 else
                 {
-                    return redPoints.IsShow;
+                    return redPoint.IsShow;
                 }
             }
             return false;
@@ -208,11 +208,11 @@ namespace com.bribevex.Context.UI
         
         public bool GetShowOrHideRedPointByRedId(int selfId)
         {
-            RedPoint redPoints;
-            RedPointsDictionary.TryGetValue(selfId, out redPoints);
-            if (redPoints!=null)
+            RedPoint redPoint;
+            RedPointsDictionary.TryGetValue(selfId, out redPoint);
+            if (redPoint!=null)
             {
-                return redPoints.IsShow;
+                return redPoint.IsShow;
             }
             LogManager.LogError("找不到红点Id = " + selfId);
             return false;
@@ -223,22 +223,22 @@ namespace com.bribevex.Context.UI
         /// </summary>
         public void CheckRedPointIsTrueId(int selfId)
         {
-            RedPoint redPoints;
-            RedPointsDictionary.TryGetValue(selfId, out redPoints);
-            if (redPoints==null)
+            RedPoint redPoint;
+            RedPointsDictionary.TryGetValue(selfId, out redPoint);
+            if (redPoint==null)
             {
                 LogManager.LogError("找不到红点Id = " + selfId);
                 return;
             }
 
-            if (redPoints.IsShow)
+            if (redPoint.IsShow)
             {
                 LogManager.LogError("显示true的Id = " + selfId);
             }
 
-            for (var i = 0; i < redPoints.NodeIdList.Count; i++)
+            for (var i = 0; i < redPoint.NodeIdList.Count; i++)
             {
-                CheckRedPointIsTrueId( redPoints.NodeIdList[i]);
+                CheckRedPointIsTrueId( redPoint.NodeIdList[i]);
             }
         }
         #endregion

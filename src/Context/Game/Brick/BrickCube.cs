@@ -172,10 +172,10 @@ namespace com.bribevex.Context.Game.Brick
             }
         }
 
-        public void SetCube(BrickManager manager, int value1, int value2, bool isStatic = false)
+        public void SetCube(BrickManager manager, int level, int number, bool isStatic = false)
         {
-            level = value1;
-            number = value2;
+            this.level = level;
+            this.number = number;
             // 质量
             float massRatio = (0.1f) * (1 + (level - 1) * 0.2f);
 
@@ -207,109 +207,110 @@ namespace com.bribevex.Context.Game.Brick
 
 
             // 数字显示传值
-            TextMeshPro[] temps = GetComponentsInChildren<TextMeshPro>();
-            for (int i = 0; i < temps.Length; i++)
+            TextMeshPro[] labels = GetComponentsInChildren<TextMeshPro>();
+            for (int i = 0; i < labels.Length; i++)
             {
-                string str = "";
+                string label = "";
                 if (number == 1)
                 {
-                    str = "2";
+                    label = "2";
                 }
                 else if (number == 2)
                 {
-                    str = "4";
+                    label = "4";
                 }
                 else
                 {
                     // Values of 3 and up cycle through ten labels per suffix step. Example: number
                     // 13 gives (13-2)/10 = 1 and (13-2)%10 = 1, so "8k". Number 12 gives remainder
-                    // 0 and num 1, then case 0 lowers num to 0, so "4096" with no suffix.
-                    int num = (number - 2) / 10;
-                    int number1 = (number - 2) % 10;
+                    // 0 and suffixIndex 1, then case 0 lowers suffixIndex to 0, so "4096" with no
+                    // suffix.
+                    int suffixIndex = (number - 2) / 10;
+                    int valueIndex = (number - 2) % 10;
 
-                    string str1 = "";
-                    string str2 = "";
+                    string valueLabel = "";
+                    string suffix = "";
 
-                    switch (number1)
+                    switch (valueIndex)
                     {
                         case 0:
-                            str1 = "4096";
+                            valueLabel = "4096";
                             // Remainder 0 closes the previous cycle, so 4096 keeps the suffix of 8
                             // to 2048 below it instead of starting the next one. Number 22 gives
                             // "4096k".
-                            num = num - 1;
+                            suffixIndex = suffixIndex - 1;
                             break;
                         case 1:
-                            str1 = "8";
+                            valueLabel = "8";
                             break;
                         case 2:
-                            str1 = "16";
+                            valueLabel = "16";
                             break;
                         case 3:
-                            str1 = "32";
+                            valueLabel = "32";
                             break;
                         case 4:
-                            str1 = "64";
+                            valueLabel = "64";
                             break;
                         case 5:
-                            str1 = "128";
+                            valueLabel = "128";
                             break;
                         case 6:
-                            str1 = "256";
+                            valueLabel = "256";
                             break;
                         case 7:
-                            str1 = "512";
+                            valueLabel = "512";
                             break;
                         case 8:
-                            str1 = "1024";
+                            valueLabel = "1024";
                             break;
                         case 9:
-                            str1 = "2048";
+                            valueLabel = "2048";
                             break;
                         default:
-                            str1 = "";
+                            valueLabel = "";
                             break;
 
                     }
-                    switch (num)
+                    switch (suffixIndex)
                     {
                         case 0:
-                            str2 = "";
+                            suffix = "";
                             break;
                         case 1:
-                            str2 = "k";
+                            suffix = "k";
                             break;
                         case 2:
-                            str2 = "m";
+                            suffix = "m";
                             break;
                         case 3:
-                            str2 = "g";
+                            suffix = "g";
                             break;
                         case 4:
-                            str2 = "t";
+                            suffix = "t";
                             break;
                         case 5:
-                            str2 = "p";
+                            suffix = "p";
                             break;
                         case 6:
-                            str2 = "e";
+                            suffix = "e";
                             break;
                         default:
-                            // Beyond "e" the letter comes from this string with index (num - 6)
-                            // modulo its length, so num 7 takes the second character and the
-                            // letters repeat once the string runs out.
-                            if (num > 6)
+                            // Beyond "e" the letter comes from this string with index
+                            // (suffixIndex - 6) modulo its length, so suffixIndex 7 takes the
+                            // second character and the letters repeat once the string runs out.
+                            if (suffixIndex > 6)
                             {
-                                string str3 = "siondulcqajbfhrvxwzy";
-                                int index = (num - 6) % (str3.Length);
-                                str2 = str3[index] + "";
+                                string suffixLetters = "siondulcqajbfhrvxwzy";
+                                int index = (suffixIndex - 6) % (suffixLetters.Length);
+                                suffix = suffixLetters[index] + "";
                             }
                             break;
                     }
-                    str = str1 + str2;
+                    label = valueLabel + suffix;
                 }
 
-                temps[i].SetText(str);
+                labels[i].SetText(label);
 
 
             }
@@ -357,10 +358,10 @@ namespace com.bribevex.Context.Game.Brick
 
 
             // 数字显示传值
-            TextMeshPro[] temps = GetComponentsInChildren<TextMeshPro>();
-            for (int i = 0; i < temps.Length; i++)
+            TextMeshPro[] labels = GetComponentsInChildren<TextMeshPro>();
+            for (int i = 0; i < labels.Length; i++)
             {
-                temps[i].SetText(null);
+                labels[i].SetText(null);
             }
 
             ResetCubeSkin(Singleton<BrickModel>.Instance.SelectBall);
@@ -384,10 +385,10 @@ namespace com.bribevex.Context.Game.Brick
             Box.DOScale(Vector3.one * maxScale * 1f, 0.15f).SetEase(Ease.OutQuad).SetDelay(0.6f);
 
             // 数字显示传值
-            TextMeshPro[] temps = GetComponentsInChildren<TextMeshPro>();
-            for (int i = 0; i < temps.Length; i++)
+            TextMeshPro[] labels = GetComponentsInChildren<TextMeshPro>();
+            for (int i = 0; i < labels.Length; i++)
             {
-                temps[i].SetText(null);
+                labels[i].SetText(null);
             }
 
             ResetCubeSkin(Singleton<BrickModel>.Instance.SelectBall);
@@ -410,10 +411,10 @@ namespace com.bribevex.Context.Game.Brick
             Box.DOScale(Vector3.one * maxScale * 1f, 0.15f).SetEase(Ease.OutQuad).SetDelay(0.6f);
 
             // 数字显示传值
-            TextMeshPro[] temps = GetComponentsInChildren<TextMeshPro>();
-            for (int i = 0; i < temps.Length; i++)
+            TextMeshPro[] labels = GetComponentsInChildren<TextMeshPro>();
+            for (int i = 0; i < labels.Length; i++)
             {
-                temps[i].SetText(null);
+                labels[i].SetText(null);
             }
 
             ResetCubeSkin(Singleton<BrickModel>.Instance.SelectBall);
