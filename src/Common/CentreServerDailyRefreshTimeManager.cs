@@ -63,12 +63,11 @@ namespace com.bribevex.Common
 				Action = refreshAction,
 			};
 			// 每日时间
-			TimeSpan timeSpan0 = TimeSpan.Parse(timeString);
 			var timeSpans = new TimeSpanOfDayArray(new List<TimeSpanOfDayArrayElement>
 			{
 				new TimeSpanOfDayArrayElement
 				{
-					TimeSpan = timeSpan0,
+					TimeSpan = TimeSpan.Parse(timeString),
 					Valid = true,
 				},
 			});
@@ -132,7 +131,6 @@ namespace com.bribevex.Common
 
 				}
 			}
-			return;
 		}
 
         /// <summary>

@@ -60,12 +60,11 @@ namespace com.bribevex.Common
 				Action = refreshAction,
 			};
 			// 每日时间
-			TimeSpan timeSpan0 = TimeSpan.Parse(timeString);
 			var timeSpans = new TimeSpanOfDayArray(new List<TimeSpanOfDayArrayElement>
 			{
 				new TimeSpanOfDayArrayElement
 				{
-					TimeSpan = timeSpan0,
+					TimeSpan = TimeSpan.Parse(timeString),
 					Valid = true,
 				},
 			});
@@ -128,7 +127,6 @@ namespace com.bribevex.Common
 
 				}
 			}
-			return;
 		}
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace com.bribevex.Common
 
         public string GetString(string key, string defaultValue = "")
         {
-            return (string)GetValue<object>(key, defaultValue);
+            return GetValue(key, defaultValue);
         }
 
         public void SetValueList(string key, int[] value, bool isSaveImmediately = true)

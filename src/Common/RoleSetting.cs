@@ -9,7 +9,7 @@ namespace com.bribevex.Common
     /// </summary>
     public class RoleSetting : JsonData
     {
-        public bool First;                      //是否第一次进p战场（用于遮罩引导，第一次显示左上角商店，第2次显示头像）
+        public bool First;                      //是否第一次进战场（用于遮罩引导，第一次显示左上角商店，第2次显示头像）
         
         public int Level;                       //玩家当前关卡等级
         public int Stage;                       //玩家当前章节等级
@@ -52,21 +52,18 @@ namespace com.bribevex.Common
         {
             First = true;
             BallDatas = new List<int>();
-            List<int> haveBall = new List<int>
+            HaveBall = new List<int>
             {
                 0,
             };
-            HaveBall = haveBall;
-            List<int> haveTableIcon = new List<int>
+            HaveTableIcon = new List<int>
             {
                 0
             };
-            HaveTableIcon = haveTableIcon;
-            List<int> haveTable = new List<int>
+            HaveTable = new List<int>
             {
                 0
             };
-            HaveTable = haveTable;
         }
     }
 }

@@ -44,7 +44,7 @@ namespace com.bribevex.Context.Game
         private void Awake()
         {
             // Set in Awake so that Instance works before Init's coroutine runs.
-            s_Instance = this; ;
+            s_Instance = this;
             ContextEntranceUtils.Entrance = Entrance.Game;
             ContextEntranceUtils.EntranceRoot = this;
             // Survives scene loads, so the subscribed events and the context stay alive.
@@ -180,10 +180,8 @@ namespace com.bribevex.Context.Game
                 yield break;
             }
 			Singleton<LogManager>.Instance.StartWatch();
-            System.DateTime dt = System.DateTime.Now;
-            dt = dt.ToUniversalTime();
             // The seed is the UTC time's binary form cast to int, keeping only the low 32 bits.
-            UnityEngine.Random.InitState((int)dt.ToBinary());
+            UnityEngine.Random.InitState((int)System.DateTime.Now.ToUniversalTime().ToBinary());
 			Singleton<LogManager>.Instance.PrintWatch("GameRoot:Init");
 
             // CommonManager must finish before the SDK manager starts and the Tick handlers are

@@ -95,8 +95,6 @@ namespace com.bribevex.Context.Game
             //反斗获取数据
             yield return ChannelSDKInterfaceGlobal.FeiDouGetData();
             LogManager.Log("getdata success");
-            // isMusicOn is read but not used further in this method.
-            bool isMusicOn = ManagerMediator.GameRecord.System.IsMusicOn;
             // Short sounds are stopped when sound effects are switched off in the saved settings.
             if ( !ManagerMediator.GameRecord.System.IsSoundEffectOn )
             {

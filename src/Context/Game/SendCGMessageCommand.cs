@@ -10,10 +10,10 @@ namespace com.bribevex.Context.Game
     {
         public class CommandParam
         {
+            public object Message;
             /// <summary>
             /// Callback run on response; it stays null when no callback is wanted.
             /// </summary>
-            public object Message;
             public System.Action ResponseCallback = null;
             /// <summary>
             /// 是否忽略发送消息间隔,废弃

@@ -64,7 +64,7 @@ namespace com.bribevex.Context.UI
             CommandBinder.Bind(Singleton<UISignalManager>.Instance.ShowUI3DActorSignal)
                          .To<ShowUI3DActorCommand>();
             
-            //影藏界面3D演员
+            //隐藏界面3D演员
             CommandBinder.Bind(Singleton<UISignalManager>.Instance.HideUI3DActorSignal)
                          .To<HideUI3DActorCommand>();
             

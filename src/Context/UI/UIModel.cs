@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using com.bribevex.Common;
 using UnityEngine;
-using System.Collections.Generic;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using Wintellect.PowerCollections;
@@ -474,7 +473,7 @@ namespace com.bribevex.Context.UI
                 uiView.RectTransform.anchorMin != Vector2.one * 0.5f)
             {
                 var edgeDistance = ManagerMediator.ConfigManager.ClientConfig.LiuHaiScreenEdgeDistance;
-                //横屏的时候延伸j级专
+                //横屏的时候延伸左右
                 if (ManagerMediator.ScreenDevice.IsLandscape)
                 {
                     uiView.RectTransform.offsetMax = new Vector2(-edgeDistance, 0);

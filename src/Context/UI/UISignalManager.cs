@@ -28,7 +28,7 @@ namespace com.bribevex.Context.UI
         //关闭UI
         public readonly Signal<UIDefine.Name> CloseUISignal = new Signal<UIDefine.Name>();
 
-        //关闭户UI返回提示
+        //关闭UI返回提示
         public readonly Signal<UIDefine.Name> CloseUIAndPromptSignal = new Signal<UIDefine.Name>();
 
         //切换场景之前关闭所有场景
@@ -43,7 +43,7 @@ namespace com.bribevex.Context.UI
         //气泡
         public readonly Signal<string, Transform> QiPaoSignal = new Signal<string, Transform>();
 
-        //打开MessageBO处理 
+        //打开MessageBox处理 
         public readonly Signal<OpenMessageBoxCommand.CommandParam> OpenMessageBoxSignal =
             new Signal<OpenMessageBoxCommand.CommandParam>();
 
@@ -53,7 +53,7 @@ namespace com.bribevex.Context.UI
         //显示界面3D演员Controller
         public readonly Signal<IUI3DActorController> ShowUI3DActorSignal = new Signal<IUI3DActorController>();
         
-        //影藏界面3D演员Controller
+        //隐藏界面3D演员Controller
         public readonly Signal<IUI3DActorController> HideUI3DActorSignal = new Signal<IUI3DActorController>();
 
         //刷新经验界面

@@ -57,7 +57,7 @@ namespace com.bribevex.Context.UI
 		public RectTransform RectTransform { get { return _rectTransform??(_rectTransform = GetComponent<RectTransform>()); } }
 		public ShowParam ShowParams { get; private set; }
 		/// <summary>
-		/// 是否实在点击返回按键打开的
+		/// 是否是在点击返回按键打开的
 		/// </summary>
 		public bool IsBackOpen { get; private set; }
 
@@ -231,11 +231,11 @@ namespace com.bribevex.Context.UI
 				// The next layer must also be a defined enum value, so the view never lands on an
 				// undefined layer.
 				if (TypeUtils.IsEnumDefined(sortingLayerType)
-				    && TypeUtils.IsEnumDefined((SortingLayerType) (sortingLayerType + 1))
+				    && TypeUtils.IsEnumDefined(sortingLayerType + 1)
 				    && sortingLayerType >= SortingLayerType.Overlay_Normal
 					&& sortingLayerType < SortingLayerType.Count)
 				{
-					newSortingLayer = (SortingLayerType) (sortingLayerType + 1);
+					newSortingLayer = sortingLayerType + 1;
 					break;
 				}
 			}
@@ -724,9 +724,9 @@ namespace com.bribevex.Context.UI
 			{
 				foreach (var param in _params)
 				{
-					if (param is T)
+					if (param is T typedParam)
 					{
-						return (T) param;
+						return typedParam;
 					}
 				}
 				return null;

@@ -21,7 +21,7 @@ namespace com.bribevex.Context.Game.UI
 		{
 			UIDynamicEffectData data = ManagerMediator.UIDynamicEffectManager.Open(UIDynamicEffectName.QiPao, Parent);
 			data.Play(
-				new Action<GameObject>(viewGameObject =>
+				viewGameObject =>
 					{
 						// Silently skips a missing view or a view without a Text child.
 						if (null == viewGameObject)
@@ -34,7 +34,7 @@ namespace com.bribevex.Context.Game.UI
 							return;
 						}
 						content.text = Content;
-					}));			
+					});			
 		}
 	}
 }
