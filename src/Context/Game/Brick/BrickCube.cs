@@ -163,8 +163,8 @@ namespace com.bribevex.Context.Game.Brick
         /// <returns></returns>
         public IEnumerator DestroyHammer()
         {
-            // A hammer that has not exploded within 0.8 s is removed here. isDestroyed stops a second
-            // Destroy when it already went in OnTriggerStay.
+            // A hammer that has not exploded within 0.8 s is removed here. isDestroyed stops a
+            // second Destroy when it already went in OnTriggerStay.
             yield return new WaitForSeconds(0.8f);
             if (isHammer && !isDestroyed)
             {
